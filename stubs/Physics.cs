@@ -1,0 +1,326 @@
+// Stand-in of Unity's physics, written for this project and kept plain: axis-aligned boxes, vertical
+// capsules and spheres, bodies moved in small steps that stop at solid colliders, collision and trigger messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Vector3 center;
+		internal virtual bool Box { get { return false; } }
+		internal virtual Vector3 Size { get { return Vector3.zero; } }
+		internal virtual float Radius { get { return 0; } }
+		// A vertical capsule: the half length of its inner segment.
+		internal virtual float Half { get { return 0; } }
+		internal Vector3 Middle(Vector3 offset) { return transform.position + center + offset; }
+		internal float Extent { get { return Box ? Math.Min(Size.x, Math.Min(Size.y, Size.z)) / 2 : Radius; } }
+	}
+	public class BoxCollider : Collider
+	{
+		public Vector3 size = Vector3.one;
+		internal override bool Box { get { return true; } }
+		internal override Vector3 Size { get { return size; } }
+	}
+	public class SphereCollider : Collider
+	{
+		public float radius = 0.5f;
+		internal override float Radius { get { return radius; } }
+	}
+	public class CapsuleCollider : Collider
+	{
+		public float radius = 0.5f, height = 2;
+		internal override float Radius { get { return radius; } }
+		internal override float Half { get { return Math.Max(0, height / 2 - radius); } }
+	}
+
+	public class CharacterController : CapsuleCollider
+	{
+		public bool isGrounded { get; private set; }
+		public Vector3 velocity { get; private set; }
+		float fall;
+
+		public void Move(Vector3 motion)
+		{
+			if (!enabled || !gameObject.activeInHierarchy) return;
+			bool[] blocked = Physics.Sweep(this, motion, null);
+			isGrounded = blocked[1] && motion.y < 0;
+			velocity = Time.deltaTime > 0 ? Physics.lastMove / Time.deltaTime : Vector3.zero;
+		}
+		public bool SimpleMove(Vector3 speed)
+		{
+			fall = isGrounded ? -1 : fall + Physics.gravity.y * Time.deltaTime;
+			Move(new Vector3(speed.x, fall, speed.z) * Time.deltaTime);
+			return isGrounded;
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public float mass = 1;
+		public bool useGravity = true, isKinematic;
+		internal Vector3 force;
+		public void AddForce(Vector3 f) { force += f; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public ContactPoint[] contacts;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public static class LayerMask
+	{
+		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+			"Player", "cpuProxy", "beetle", "Spew", "wormMouth", "wormProxy", "Bullet", "boar", "bug", "Creeper" };
+		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static HashSet<long> ignoredLayers = new HashSet<long>();
+		static HashSet<KeyValuePair<Collider, Collider>> ignored = new HashSet<KeyValuePair<Collider, Collider>>();
+		static Dictionary<KeyValuePair<Collider, Collider>, Vector3> touching = new Dictionary<KeyValuePair<Collider, Collider>, Vector3>();
+		static HashSet<KeyValuePair<Collider, Collider>> inTrigger = new HashSet<KeyValuePair<Collider, Collider>>();
+		internal static Vector3 lastMove;
+
+		internal static void Clear() { ignored.Clear(); touching.Clear(); inTrigger.Clear(); }
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+		{
+			foreach (long key in new long[] { layer1 * 64L + layer2, layer2 * 64L + layer1 })
+				if (ignore) ignoredLayers.Add(key); else ignoredLayers.Remove(key);
+		}
+		public static void IgnoreCollision(Collider collider1, Collider collider2)
+		{
+			ignored.Add(new KeyValuePair<Collider, Collider>(collider1, collider2));
+			ignored.Add(new KeyValuePair<Collider, Collider>(collider2, collider1));
+		}
+
+		static bool Meets(Collider a, Collider b)
+		{
+			return a.gameObject != b.gameObject && !ignored.Contains(new KeyValuePair<Collider, Collider>(a, b))
+				&& !ignoredLayers.Contains(a.gameObject.layer * 64L + b.gameObject.layer);
+		}
+
+		static List<Collider> Colliders()
+		{
+			List<Collider> all = new List<Collider>();
+			foreach (GameObject go in Host.Live())
+				foreach (Component c in go.components)
+					if (c is Collider && ((Collider)c).enabled) all.Add((Collider)c);
+			return all;
+		}
+
+		// Squared distance between two colliders, the first moved by offset: 0 when they overlap.
+		static bool Overlap(Collider a, Vector3 offset, Collider b)
+		{
+			if (a.Box && !b.Box) return Overlap(b, Vector3.zero, a, -offset);
+			return Overlap(a, offset, b, Vector3.zero);
+		}
+		static bool Overlap(Collider a, Vector3 offsetA, Collider b, Vector3 offsetB)
+		{
+			Vector3 pa = a.Middle(offsetA), pb = b.Middle(offsetB);
+			if (a.Box)
+			{
+				Vector3 d = pa - pb, s = (a.Size + b.Size) / 2;
+				return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
+			}
+			float gx, gy, gz;
+			if (b.Box)
+			{
+				Vector3 h = b.Size / 2;
+				gx = Gap(pa.x, pa.x, pb.x - h.x, pb.x + h.x);
+				gy = Gap(pa.y - a.Half, pa.y + a.Half, pb.y - h.y, pb.y + h.y);
+				gz = Gap(pa.z, pa.z, pb.z - h.z, pb.z + h.z);
+			}
+			else
+			{
+				gx = pa.x - pb.x;
+				gy = Gap(pa.y - a.Half, pa.y + a.Half, pb.y - b.Half, pb.y + b.Half);
+				gz = pa.z - pb.z;
+			}
+			float r = a.Radius + b.Radius;
+			return gx * gx + gy * gy + gz * gz < r * r;
+		}
+		static float Gap(float min1, float max1, float min2, float max2) { return Math.Max(0, Math.Max(min2 - max1, min1 - max2)); }
+
+		// Moves a collider's object by motion in small steps, axis by axis, stopping where a solid collider
+		// is met; what was met is recorded in hits. Returns which axes were blocked.
+		internal static bool[] Sweep(Collider c, Vector3 motion, List<KeyValuePair<Collider, Vector3>> hits)
+		{
+			List<Collider> solid = Colliders().FindAll(o => !o.isTrigger && Meets(c, o) && !Overlap(c, Vector3.zero, o));
+			bool[] blocked = new bool[3];
+			float[] d = { motion.x, motion.y, motion.z };
+			int steps = (int)Math.Ceiling(motion.magnitude / Math.Max(0.02f, Math.Min(0.1f, c.Extent)));
+			Vector3 moved = Vector3.zero;
+			for (int i = 0; i < steps; i++)
+				foreach (int axis in new[] { 1, 0, 2 })
+				{
+					if (blocked[axis] || d[axis] == 0) continue;
+					Vector3 step = Axis(axis) * (d[axis] / steps);
+					Collider hit = solid.Find(o => Overlap(c, moved + step, o));
+					if (hit == null) { moved += step; continue; }
+					float lo = 0, hi = 1;
+					for (int k = 0; k < 6; k++)
+					{
+						float mid = (lo + hi) / 2;
+						if (solid.Exists(o => Overlap(c, moved + step * mid, o))) hi = mid; else lo = mid;
+					}
+					moved += step * lo;
+					blocked[axis] = true;
+					if (hits != null) hits.Add(new KeyValuePair<Collider, Vector3>(hit, Axis(axis) * -Math.Sign(d[axis])));
+				}
+			c.transform.position += moved;
+			lastMove = moved;
+			return blocked;
+		}
+		static Vector3 Axis(int i) { return i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward; }
+
+		// A step of the bodies: forces and gravity, moves, then the collision and trigger messages.
+		internal static void Step(float dt)
+		{
+			Dictionary<KeyValuePair<Collider, Collider>, Vector3> now = new Dictionary<KeyValuePair<Collider, Collider>, Vector3>();
+			foreach (GameObject go in Host.Live())
+			{
+				Rigidbody body = go.rigidbody;
+				if (body == null || body.isKinematic) continue;
+				body.velocity += (body.useGravity ? gravity : Vector3.zero) * dt + body.force / body.mass * dt;
+				body.force = Vector3.zero;
+				Collider c = go.collider;
+				if (c == null || !c.enabled) { go.transform.position += body.velocity * dt; continue; }
+				List<KeyValuePair<Collider, Vector3>> hits = new List<KeyValuePair<Collider, Vector3>>();
+				bool[] blocked = Sweep(c, body.velocity * dt, hits);
+				body.velocity = new Vector3(blocked[0] ? 0 : body.velocity.x, blocked[1] ? 0 : body.velocity.y, blocked[2] ? 0 : body.velocity.z);
+				foreach (KeyValuePair<Collider, Vector3> h in hits) now[new KeyValuePair<Collider, Collider>(c, h.Key)] = h.Value;
+			}
+			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Vector3> t in now)
+				Report(t.Key, touching.ContainsKey(t.Key) ? "OnCollisionStay" : "OnCollisionEnter", t.Value);
+			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Vector3> t in touching)
+				if (!now.ContainsKey(t.Key)) Report(t.Key, "OnCollisionExit", t.Value);
+			touching = now;
+
+			List<Collider> all = Colliders();
+			foreach (Collider trigger in all.FindAll(o => o.isTrigger))
+				foreach (Collider other in all)
+				{
+					if (other.isTrigger || (other.rigidbody == null && !(other is CharacterController)) || !Meets(trigger, other)) continue;
+					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(trigger, other);
+					if (!Overlap(other, Vector3.zero, trigger)) { inTrigger.Remove(pair); continue; }
+					if (!inTrigger.Add(pair)) continue;
+					Notify(trigger.gameObject, "OnTriggerEnter", other);
+					Notify(other.gameObject, "OnTriggerEnter", trigger);
+				}
+		}
+
+		static void Report(KeyValuePair<Collider, Collider> pair, string message, Vector3 normal)
+		{
+			Notify(pair.Key.gameObject, message, new Collision { collider = pair.Value, contacts = new[] { new ContactPoint { point = pair.Key.transform.position, normal = normal } } });
+			Notify(pair.Value.gameObject, message, new Collision { collider = pair.Key, contacts = new[] { new ContactPoint { point = pair.Key.transform.position, normal = -normal } } });
+		}
+		static void Notify(GameObject go, string message, object arg)
+		{
+			if (go.destroyed || !go.activeInHierarchy) return;
+			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) Host.Call((MonoBehaviour)c, message, arg, true);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
+		{
+			RaycastHit hit;
+			return Raycast(origin, direction, out hit, distance);
+		}
+		// The nearest solid collider along the ray; one that holds the ray's origin is not hit.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit();
+			Vector3 dir = direction.normalized;
+			hitInfo.distance = distance;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger || c.gameObject.layer == 2) continue;
+				float t;
+				Vector3 normal;
+				if (Hit(c, origin, dir, out t, out normal) && t <= hitInfo.distance)
+				{
+					hitInfo.distance = t;
+					hitInfo.point = origin + dir * t;
+					hitInfo.normal = normal;
+					hitInfo.collider = c;
+				}
+			}
+			if (hitInfo.collider == null) hitInfo = new RaycastHit();
+			return hitInfo.collider != null;
+		}
+
+		static bool Hit(Collider c, Vector3 o, Vector3 d, out float t, out Vector3 normal)
+		{
+			Vector3 p = c.Middle(Vector3.zero);
+			t = float.MaxValue;
+			normal = Vector3.zero;
+			if (c.Box)
+			{
+				Vector3 lo = p - c.Size / 2, hi = p + c.Size / 2;
+				float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, los = { lo.x, lo.y, lo.z }, his = { hi.x, hi.y, hi.z };
+				if (os[0] > los[0] && os[0] < his[0] && os[1] > los[1] && os[1] < his[1] && os[2] > los[2] && os[2] < his[2]) return false;
+				float near = 0, far = float.MaxValue;
+				int face = -1;
+				for (int i = 0; i < 3; i++)
+				{
+					if (Math.Abs(ds[i]) < 1e-9f) { if (os[i] < los[i] || os[i] > his[i]) return false; continue; }
+					float t1 = (los[i] - os[i]) / ds[i], t2 = (his[i] - os[i]) / ds[i];
+					if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+					if (t1 > near) { near = t1; face = i; }
+					far = Math.Min(far, t2);
+					if (near > far) return false;
+				}
+				if (face < 0) return false;
+				t = near;
+				normal = Axis(face) * -Math.Sign(ds[face]);
+				return true;
+			}
+			float r = c.Radius, y0 = p.y - c.Half, y1 = p.y + c.Half;
+			Vector3 inner = new Vector3(p.x, Mathf.Clamp(o.y, y0, y1), p.z);
+			if ((o - inner).sqrMagnitude < r * r) return false;
+			// the side of the cylinder
+			float a = d.x * d.x + d.z * d.z, bx = o.x - p.x, bz = o.z - p.z;
+			if (a > 1e-9f)
+			{
+				float b = bx * d.x + bz * d.z, disc = b * b - a * (bx * bx + bz * bz - r * r);
+				if (disc >= 0)
+				{
+					float s = (-b - (float)Math.Sqrt(disc)) / a, y = o.y + d.y * s;
+					if (s >= 0 && y >= y0 && y <= y1) { t = s; normal = new Vector3(o.x + d.x * s - p.x, 0, o.z + d.z * s - p.z).normalized; }
+				}
+			}
+			// the two caps
+			foreach (float cy in new[] { y0, y1 })
+			{
+				Vector3 m = o - new Vector3(p.x, cy, p.z);
+				float b = Vector3.Dot(m, d), disc = b * b - (m.sqrMagnitude - r * r);
+				if (disc < 0) continue;
+				float s = -b - (float)Math.Sqrt(disc);
+				if (s >= 0 && s < t) { t = s; normal = (m + d * s).normalized; }
+			}
+			return t < float.MaxValue;
+		}
+	}
+}
