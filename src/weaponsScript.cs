@@ -28,6 +28,58 @@ public partial class weaponsScript : MonoBehaviour
 	
 	private bool showCam = true;
 	
+	public void Start (
+	)
+	{
+		GameObject defsGo = GameObject.FindWithTag("setup");
+		defs = (setupScript) defsGo.GetComponent(typeof(setupScript));
+		playerGo = GameObject.FindWithTag("Player");
+		posList = makePosList();
+		
+		weps = new UnityScript.Lang.Array(weaponNames.Length);	// the weapons known so far: one more each wave
+		for(var w=0;w<weaponNames.Length;w++)
+			weps[w] = w < defs.wave;
+		
+		hideWeapon();
+		Invoke("showWeapon",dur);
+	}
+	
+	public void showWeapon (
+	)
+	{
+		sel = System.Math.Min(defs.wave, weaponNames.Length) - 1;
+		if(!RuntimeServices.ToBool(weps[sel]))
+			StartCoroutine(newWepMess());
+		
+		wepId = UnityEngine.Random.Range(0, sel + 1);
+		transform.position = (Vector3) posList[wepId];
+		
+		var n = 0;
+		foreach(Transform model in transform)
+		{
+			if(n == wepId)
+				wep = model.gameObject;
+			n++;
+		}
+		foreach(Component part in wep.GetComponentsInChildren(typeof(Renderer)))
+			((Renderer) part).enabled = true;
+		
+		showing = true;
+		weaponSound(true);
+		Invoke("hideWeapon",dur);
+		Invoke("showWeapon",dur*2);
+	}
+	
+	public void hideWeapon (
+	)
+	{
+		if(showing)
+			weaponSound(false);
+		showing = false;
+		foreach(Component part in GetComponentsInChildren(typeof(Renderer)))
+			((Renderer) part).enabled = false;
+	}
+	
 	public UnityScript.Lang.Array makePosList (
 	)
 	{

@@ -125,6 +125,37 @@ public partial class playerScript : MonoBehaviour
 		scoreText = ((GUIText)(scoreUI.GetComponent(typeof(GUIText))));
 	}
 	
+	public virtual void getGun (int id)
+	{
+		gunId = id;
+		int n = 0;
+		foreach (Transform model in gun.transform)
+		{
+			if (n == gunIds[id])
+				gunSkin = model.gameObject;
+			hideGun(n, n == gunIds[id]);
+			n++;
+		}
+		monster parts = new monster();
+		hands = parts.getBone(gunSkin, "hands").gameObject;
+		barrel = parts.getBone(gunSkin, "barrel").gameObject;
+		gflash = parts.getBone(gunSkin, "gflash").gameObject;
+		gunSkin.animation.Play("switch");
+		switching = true;
+	}
+	
+	public virtual void hideGun (int n, bool opt)
+	{
+		int m = 0;
+		foreach (Transform model in gun.transform)
+		{
+			if (m == n)
+				foreach (Component part in model.GetComponentsInChildren(typeof(Renderer)))
+					((Renderer)part).enabled = opt;
+			m++;
+		}
+	}
+	
 	public virtual void hidePlayer ()
 	{
 		for (int n = 1; n < 3; n++) hideGun(n, false);
@@ -335,6 +366,18 @@ public partial class playerScript : MonoBehaviour
 		life = life - slapDamage;
 		updateLife();
 		audio.PlayOneShot(playerSounds[3]);
+	}
+	
+	public virtual void slapped (UnityScript.Lang.Array opts)
+	{
+		slapDir = (Vector3)opts[0];
+		slapDamage = RuntimeServices.UnboxInt32(opts[1]);
+		startSlap();
+	}
+	
+	public virtual void endSlap ()
+	{
+		isSlapped = false;
 	}
 	
 	public virtual void hit (UnityScript.Lang.Array opts)

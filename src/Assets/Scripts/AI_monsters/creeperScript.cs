@@ -145,7 +145,7 @@ public class creeperScript : MonoBehaviour
 	{
         if (startPos > 0)
         {
-            startpos = new GameObject("rs" + startPos).transform.position;
+            startpos = GameObject.Find("rs" + startPos).transform.position;
             transform.position = startpos;
         }
 
@@ -421,8 +421,8 @@ public class creeperScript : MonoBehaviour
 		transformer.transform.LookAt(targ.transform.position);
 		transformer.transform.forward = -transformer.transform.forward;
 		spewClone = ((GameObject)Instantiate(spew, gunBone.position, transformer.transform.rotation));
-		spewScript spewSc = null;
-		spewSc = ((spewScript)(spewClone.GetComponent(typeof(spewScript))));
+		rockShotScript spewSc = null;
+		spewSc = ((rockShotScript)(spewClone.GetComponent(typeof(rockShotScript))));
 		spewSc.shooter = gameObject;
 		spewSc.damage = damage;
 	}

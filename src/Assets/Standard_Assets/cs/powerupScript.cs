@@ -21,6 +21,16 @@ public partial class powerupScript : MonoBehaviour {
 	private string currentPup;
 	private GameObject icon;
 
+	public void Start () {
+		GameObject defsGo = GameObject.FindWithTag("setup");
+		defs = (setupScript) defsGo.GetComponent(typeof(setupScript));
+		playerGo = GameObject.FindWithTag("Player");
+		player = (playerScript) playerGo.GetComponent(typeof(playerScript));
+		posList = makePosList();
+		hidePup();
+		Invoke ("showPup", 5);
+	}
+
 	public UnityScript.Lang.Array makePosList (){
 		var locations = new UnityScript.Lang.Array(5);
 		for (var i = 0; i < 5; i++){
@@ -70,6 +80,33 @@ public partial class powerupScript : MonoBehaviour {
 			audio.PlayOneShot (nameSounds[pupId]);
 			defs.SendMessage("showMessage", pupNames[pupId]);
 			currentPup = pup.name;
+		}
+	}
+
+	public void showPup () {
+		pupId = Random.Range(0, pupNames.Length);
+		transform.position = (Vector3) posList[Random.Range(0, posList.length)];
+		int n = 0;
+		foreach (Transform kind in pups.transform){
+			if (n == pupId) pup = kind.gameObject;
+			n++;
+		}
+		foreach (Component part in pup.GetComponentsInChildren(typeof(Renderer))){
+			((Renderer) part).enabled = true;
+		}
+		showing = true;
+		Invoke ("cancelPup", 20);
+	}
+
+	public void cancelPup () {
+		hidePup();
+		Invoke ("showPup", 5);
+	}
+
+	public void hidePup () {
+		showing = false;
+		foreach (Component part in pups.GetComponentsInChildren(typeof(Renderer))){
+			((Renderer) part).enabled = false;
 		}
 	}
 

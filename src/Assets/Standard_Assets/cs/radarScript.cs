@@ -70,6 +70,13 @@ public class radarScript : MonoBehaviour {
 	}
 
 	public IEnumerator updateRadar () {
+		for (int i = 0; i < dots.Count && i < defs.enemyList.Count; i++){
+			GameObject dot = dots[i] as GameObject;
+			GameObject enemy = defs.enemyList[i] as GameObject;
+			if (dot == null || enemy == null) continue;
+			dotPos = enemy.transform.position;
+			dot.transform.position = dotPos;
+		}
 		yield break;
 	}
 

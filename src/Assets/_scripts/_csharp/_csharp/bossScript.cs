@@ -310,8 +310,8 @@ public class bossScript : UnityEngine.MonoBehaviour
 		this.transformer.transform.LookAt(this.targ.transform);
 		this.transformer.transform.forward = -this.transformer.transform.forward;
 		this.spewClone = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.spew, this.transformer.transform.position, this.transformer.transform.rotation));
-		spewScript spewSc = (spewScript)null;
-		spewSc = ((spewScript)this.spewClone.GetComponent(typeof(spewScript)));
+		rockShotScript spewSc = (rockShotScript)null;
+		spewSc = ((rockShotScript)this.spewClone.GetComponent(typeof(rockShotScript)));
 		spewSc.shooter = this.gameObject;
 		spewSc.damage = this.damage;
 		this.Invoke("endShot", 1.2f);
