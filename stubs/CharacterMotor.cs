@@ -1,20 +1,20 @@
-// Stand-in of Unity's standard asset CharacterMotor, written for this project: only the jump that touchScript asks for.
+// Stand-in of Unity's standard asset CharacterMotor, written for this project: gravity on the
+// CharacterController each frame, and the jump that touchScript asks for with inputJump while grounded.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour
 {
 	public bool grounded;
 	public bool inputJump;
-	public float jumpSpeed = 8;
+	public float jumpSpeed = 6;
 	float rise;
 
 	public void Update()
 	{
+		if (grounded) rise = inputJump ? jumpSpeed : -1;
+		else rise += Physics.gravity.y * Time.deltaTime;
 		CharacterController controller = GetComponent<CharacterController>();
-		grounded = controller.isGrounded;
-		if (inputJump && grounded) rise = jumpSpeed;
-		if (rise <= 0) return;
 		controller.Move(Vector3.up * rise * Time.deltaTime);
-		rise -= -Physics.gravity.y * Time.deltaTime;
+		grounded = controller.isGrounded;
 	}
 }

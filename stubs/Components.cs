@@ -35,7 +35,8 @@ namespace UnityEngine
 		public Rect pixelInset;
 		public override Rect GetScreenRect()
 		{
-			Vector3 p = transform.position, s = transform.localScale;
+			Vector3 p = transform.position, s = Vector3.one;
+			for (Transform t = transform; t != null; t = t.parent) s = new Vector3(s.x * t.localScale.x, s.y * t.localScale.y, 1);
 			float w = Screen.width, h = Screen.height;
 			return new Rect(p.x * w - s.x * w / 2 + pixelInset.x, p.y * h - s.y * h / 2 + pixelInset.y, s.x * w + pixelInset.width, s.y * h + pixelInset.height);
 		}

@@ -35,11 +35,19 @@ namespace UnityEngine
 		public static void Prefab(GameObject go)
 		{
 			go.inScene = false;
+			version++;
 			foreach (Transform child in go.transform) Prefab(child.gameObject);
 		}
 
-		// Active objects in the scene, in scene order.
-		public static List<GameObject> Live() { return objects.FindAll(go => !go.destroyed && go.inScene && go.activeInHierarchy); }
+		// Active objects in the scene, in scene order; kept until the scene changes, and not to be altered.
+		internal static int version;
+		static int liveVersion = -1;
+		static List<GameObject> live;
+		public static List<GameObject> Live()
+		{
+			if (liveVersion != version) { live = objects.FindAll(go => !go.destroyed && go.inScene && go.activeInHierarchy); liveVersion = version; }
+			return live;
+		}
 
 		internal static void LoadLevel(string name) { pendingLevel = name; }
 
@@ -47,15 +55,16 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
+			version++;
 			invokes.Clear();
 			routines.Clear();
 			destroys.Clear();
 			Physics.Clear();
 			hovered = pressed = null;
+			output("level " + name);
 			hold++;
 			try { scenes[name](); } finally { hold--; }
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Wake(go);
-			output("level " + name);
 		}
 
 		// One frame of the player: 50 a second of unscaled time.
@@ -116,7 +125,8 @@ namespace UnityEngine
 			if (o.destroyed) return;
 			o.destroyed = true;
 			GameObject go = o as GameObject;
-			if (go == null) { ((Component)o).gameObject.components.Remove((Component)o); return; }
+			version++;
+			if ((object)go == null) { ((Component)o).gameObject.components.Remove((Component)o); return; }
 			objects.Remove(go);
 			foreach (Transform child in go.transform) Remove(child.gameObject);
 			foreach (Component c in go.components) c.destroyed = true;
@@ -294,6 +304,7 @@ namespace UnityEngine
 				Component n = (Component)Activator.CreateInstance(c.GetType());
 				n.gameObject = copy;
 				copy.components.Add(n);
+				version++;
 				map[c] = n;
 			}
 			foreach (Transform child in source.transform) CopyTree(child.gameObject, t, map);

@@ -47,6 +47,7 @@ namespace UnityEngine
 			this.name = name;
 			AddComponent(typeof(Transform));
 			Host.objects.Add(this);
+			Host.version++;
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -56,6 +57,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
+			Host.version++;
 			if (value) Host.Wake(this);
 		}
 
@@ -69,6 +71,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			Host.SetDefaults(c);
 			components.Add(c);
+			Host.version++;
 			Host.Wake(this);
 			return c;
 		}
@@ -214,6 +217,7 @@ namespace UnityEngine
 				if (parentT != null) parentT.children.Remove(this);
 				parentT = value;
 				if (value != null) value.children.Add(this);
+				Host.version++;
 				position = p;
 				rotation = r;
 			}

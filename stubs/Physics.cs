@@ -122,13 +122,19 @@ namespace UnityEngine
 				&& !ignoredLayers.Contains(a.gameObject.layer * 64L + b.gameObject.layer);
 		}
 
+		static int version = -1;
+		static List<Collider> colliders;
 		static List<Collider> Colliders()
 		{
-			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in Host.Live())
-				foreach (Component c in go.components)
-					if (c is Collider && ((Collider)c).enabled) all.Add((Collider)c);
-			return all;
+			if (version != Host.version)
+			{
+				colliders = new List<Collider>();
+				foreach (GameObject go in Host.Live())
+					foreach (Component c in go.components)
+						if (c is Collider) colliders.Add((Collider)c);
+				version = Host.version;
+			}
+			return colliders.FindAll(c => c.enabled);
 		}
 
 		// Squared distance between two colliders, the first moved by offset: 0 when they overlap.
