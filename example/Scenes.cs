@@ -15,6 +15,7 @@ static class Scenes
 		if (tag != null) go.tag = tag;
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localRotation = Quaternion.identity;
 		return go;
 	}
 
@@ -240,9 +241,9 @@ static class Scenes
 		music.AddComponent<AudioSource>();
 		setup.musicPlayer = music;
 
-		// the level: the ground "part1:scape" (its top at y -12), walls round it, the boss's proxy
-		GameObject ground = Go("part1:scape", 0, -12.5f, 10);
-		ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 120);
+		// the level: the ground "part1:scape" (its top at y -12) round a pit behind the Player, walls, the boss's proxy
+		float[][] grounds = { new[] { 0f, 27.5f, 100, 85 }, new[] { 0f, -35.5f, 100, 29 }, new[] { -26.5f, -18, 47, 6 }, new[] { 26.5f, -18, 47, 6 } };
+		foreach (float[] g in grounds) Go("part1:scape", g[0], -12.5f, g[1]).AddComponent<BoxCollider>().size = new Vector3(g[2], 1, g[3]);
 		float[][] walls = { new[] { -50f, 10, 1, 120 }, new[] { 50f, 10, 1, 120 }, new[] { 0f, -50, 100, 1 }, new[] { 0f, 70, 100, 1 } };
 		foreach (float[] w in walls) Go("part1:wall", w[0], -7, w[1]).AddComponent<BoxCollider>().size = new Vector3(w[2], 10, w[3]);
 		GameObject proxy = Go("part1:bossProxy", 16.5f, -9, 51.1f);
@@ -253,8 +254,8 @@ static class Scenes
 		// markers on the ground in front of the Player
 		for (int i = 1; i <= 5; i++) Go("rs" + i, -9 + 3 * i, -11, i % 2 == 1 ? 12 : 14);
 		for (int i = 1; i <= 3; i++) Go("b" + i, -8 + 4 * i, -9, 11);
-		Go("br1", 0, -11, 13);
-		Go("sp1", -5, -11, 10);
+		Go("br1", 7, -11, 1);
+		Go("sp1", 0.3f, -11, 8);
 		Go("sp2", 5, -11, 10);
 		for (int i = 1; i <= 5; i++) Go("p" + i, i == 1 ? 0 : i % 2 == 0 ? -3 * (i / 2) : 3 * (i / 2), -11, 4);
 		for (int i = 1; i <= 6; i++) Go("w" + i, -7 + 2 * i, -11, 7);
@@ -454,6 +455,7 @@ static class Scenes
 
 		GameObject creeper = Prefab("creeperPrefab", "Enemy", "Creeper");
 		Body<CapsuleCollider>(creeper, 0);
+		creeper.rigidbody.mass = 5;
 		creeperScript cs = creeper.AddComponent<creeperScript>();
 		cs.skinGo = new[] { Skin("creeperSkin", 18, 2, new[] { "root" }, creeperClips), Skin("creeperEvolvedSkin", 18, 2, new[] { "root" }, creeperClips) };
 		cs.shadow = shadow;

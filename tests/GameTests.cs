@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Jobs 8 to 27 of the game scene, played through the example's scenes.
@@ -13,5 +14,89 @@ public class GameTests
 		Assert.Contains("gui Shoot 600 100 128 128", o);
 		Assert.Contains("gui Jump 450 100 128 128", o);
 		Assert.Contains("text best: BEST:001234", o);
+	}
+
+	[Fact]
+	public void NewEnemyCutsceneNamesTheCreeperAndHidesThePlayerUntilPlay()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 1.5", "show", "look pistol", "wait 2.2", "show", "wait 5", "look pistol");
+		Assert.Contains("text message: New Enemy", o);
+		Assert.Contains("text message: Creeper\ntext subMessage: Creepers spit and slap: shoot them first", o);
+		Assert.Single(o.Split("obj pistol").Skip(1));
+		Assert.Matches("text subMessage(.|\n)*obj pistol", o);
+	}
+
+	[Fact]
+	public void TheMouseButtonShootsInTheDesktopBuild()
+	{
+		string o = Game.Play(Game.AtWave(1, "--desktop"), "wait 12.5", "show", "press 0 0", "wait 3", "show");
+		Assert.Equal(new[] { 0, 50 }, Game.Shown(o, "score"));
+		Assert.Equal(new[] { 5, 4 }, Game.Shown(o, "enemyCount"));
+	}
+
+	[Fact]
+	public void ACreeperSpitsAndDiesToTheShootButtonFor50()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 13", "show", "touch 1 936 320", "wait 2", "show");
+		Assert.True(Game.Shown(o, "life").Last() < 100);
+		Assert.Equal(new[] { 0, 50 }, Game.Shown(o, "score"));
+		Assert.Equal(new[] { 5, 4 }, Game.Shown(o, "enemyCount"));
+	}
+
+	[Fact]
+	public void InWave6AKilledCreeperEvolvesInsteadOfDying()
+	{
+		string o = Game.Play(Game.AtWave(6), "wait 13", "look creeperEvolved", "touch 1 936 320", "wait 3", "look creeperEvolved");
+		Assert.Single(o.Split("obj creeperEvolvedSkin(Clone)").Skip(1));
+	}
+
+	[Fact]
+	public void BugsFlyAtThePlayerAndDieFor25()
+	{
+		string o = Game.Play(Game.AtWave(2), "wait 13.1", "look Bug", "show", "touch 1 936 320", "wait 2", "look Bug", "show");
+		string[] looks = o.Split("gui crossHair1");
+		Assert.Equal(3, looks[0].Split("obj Bug").Length - 1);
+		Assert.Equal(2, looks[1].Split("obj Bug").Length - 1);
+		Assert.Contains(Game.Shown(o, "score"), s => s % 50 == 25);
+	}
+
+	[Fact]
+	public void TheBoarChargesGoresAndDiesFor150()
+	{
+		string o = Game.Play(Game.AtWave(4), "wait 13", "touch 2 600 400", "touch 2 850 400", "lift 2", "touch 1 936 320", "wait 2", "show", "wait 2", "show", "look Boar");
+		Assert.Contains("obj Boar0 1.2 -11.8 0.4", o);
+		Assert.Equal(new[] { 91, 77 }, Game.Shown(o, "life"));
+		Assert.Equal(new[] { 0, 175 }, Game.Shown(o, "score"));
+	}
+
+	[Fact]
+	public void TwoSpidersCountThreeKillsEachDieToBulletsAndComeBack()
+	{
+		string o = Game.Play(Game.AtWave(7), "wait 13.1", "show", "touch 1 936 320", "wait 2", "show", "wait 3", "look Spider", "show", "wait 3", "look Spider");
+		Assert.Equal(new[] { 5 * 7 + 3 * 7 + 2 * 3, 61, 59 }, Game.Shown(o, "enemyCount"));
+		Assert.Equal(new[] { 0, 0, 50 }, Game.Shown(o, "score"));
+		string[] looks = o.Split("gui crossHair1");
+		Assert.DoesNotContain("obj Spider1", looks[2]);
+		Assert.Contains("obj Spider1 0.3 -11.0 7.9", looks[3]);
+	}
+
+	[Fact]
+	public void HitsTakeLifeFlashTheBloodAndFallingOffTheMapKills()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 14", "show", "touch 2 200 200", "touch 2 200 100", "wait 10", "show");
+		Assert.True(Game.Shown(o, "life")[0] < 100);
+		Assert.Contains("gui blood", o);
+		Assert.Contains("text message: GAME OVER", o);
+	}
+
+	[Fact]
+	public void TheLastKillEndsTheWaveWithAccuracyTimeBonusAndTheNextWave()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 12", "touch 1 936 320", "wait 12", "lift 1", Game.Watch(35));
+		Assert.Contains("text message: Wave Complete", o);
+		Assert.Contains("text subMessage: Acurracy", o);
+		Assert.Contains("text subMessage: Time Bonus +", o);
+		Assert.Contains("viewCamera loadAd", o);
+		Assert.Contains("text message: Wave 2", o);
 	}
 }

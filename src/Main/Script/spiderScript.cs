@@ -28,6 +28,7 @@ public class spiderScript : MonoBehaviour
 	private bool hasShot;
 	private bool slapping;
 	private bool runSnd;
+	private bool counted;
 
 	public virtual void Start()
 	{
@@ -46,9 +47,6 @@ public class spiderScript : MonoBehaviour
 		GameObject setupGo = GameObject.FindWithTag("setup");
 		Monster.defs = (setupScript)setupGo.GetComponent(typeof(setupScript));
 		Monster.registerMonster("spider", startPos);
-		// a wave counts 3 kills a spider (setupScript.getEnemyCount); the worm's spiders come with 1
-		if (Monster.spawnCtr == 0)
-			Monster.spawnCtr = 3;
 		Physics.IgnoreCollision(collider, Monster.defs.cpuProxy.collider);
 	}
 
@@ -56,6 +54,12 @@ public class spiderScript : MonoBehaviour
 	{
 		if (setupScript.isPaused)
 			return;
+		// the wave counts 3 kills a spider (setupScript.getEnemyCount): they are its lives; the worm's spiders come with one
+		if (!counted && Monster.respawns > 0)
+		{
+			Monster.spawnCtr = Monster.respawns;
+			counted = true;
+		}
 		if (Monster.checkState())
 		{
 			if (startPos > 0)
