@@ -298,7 +298,7 @@ static class Scenes
 			Go("gflash", 0, 0, -0.7f, model);
 			gunScript gun = model.AddComponent<gunScript>();
 			gun.bullet = bullet;
-			gun.damage = new[] { 0, 3, 4, 3, 12, 10, 4 };
+			gun.damage = new[] { 0, 5, 6, 5, 15, 10, 6 };
 			model.AddComponent<AudioSource>();
 		}
 		player.gunIds = new[] { 1, 1, 1, 2, 2, 2, 2 };
@@ -524,7 +524,7 @@ static class Scenes
 		bo.materials = Mats(2);
 		bo.skin = Mats(2);
 		bo.beetle = beetle;
-		bo.maxLife = 300;
+		bo.maxLife = 45;
 		bo.sounds = Clips("boss", 4);
 		bo.spew = shot;
 		setup.boss = boss;
@@ -536,6 +536,7 @@ static class Scenes
 		worm.AddComponent<AudioSource>();
 		wormScript wo = worm.AddComponent<wormScript>();
 		wo.sounds = Clips("worm", 7);
+		wo.life = 400;
 		wo.skinGo = Skin("wormSkin", 3, 1, new[] { "neck", "upjaw" }, "idle*", "slam=3", "down", "up", "shoot", "bite=2", "spit=3", "die=3");
 		wo.skinGo.GetComponentsInChildren(typeof(Transform))[2].transform.localPosition = new Vector3(0, 0.5f, 0.5f);
 		wo.materials = Mats(2);

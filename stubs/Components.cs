@@ -141,11 +141,13 @@ namespace UnityEngine
 	}
 
 	// States advance with scaled time and stop at their end unless they loop; a name that the scene
-	// did not give is a one-second state.
+	// did not give is a one-second state. While a state plays, the model's bones are held in their pose
+	// (the clips are blank), as an animation drives them.
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string first;
+		List<KeyValuePair<Transform, Vector3>> pose;
 
 		// The host's side: the clips that the scene gives this model.
 		public void AddClip(string name, float length, bool loop)
@@ -183,9 +185,11 @@ namespace UnityEngine
 		internal void Advance(float dt)
 		{
 			if (!enabled) return;
+			if (pose == null) Cloned();
 			foreach (AnimationState s in states.Values)
 			{
 				if (!s.playing) continue;
+				foreach (KeyValuePair<Transform, Vector3> bone in pose) bone.Key.localPosition = bone.Value;
 				s.time += dt * s.speed;
 				if (s.time < s.length) continue;
 				if (s.loop) s.time %= s.length;
@@ -198,6 +202,9 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, AnimationState> s in states)
 				copy[s.Key] = new AnimationState { speed = s.Value.speed, time = s.Value.time, length = s.Value.length, loop = s.Value.loop, playing = s.Value.playing };
 			states = copy;
+			pose = new List<KeyValuePair<Transform, Vector3>>();
+			foreach (Component t in GetComponentsInChildren(typeof(Transform)))
+				if (t != transform) pose.Add(new KeyValuePair<Transform, Vector3>((Transform)t, ((Transform)t).localPosition));
 		}
 	}
 

@@ -14,12 +14,12 @@ namespace UnityEngine
 		public static Action<string> error = Console.Error.WriteLine;
 		public static bool quit;
 
-		internal class Timer { public MonoBehaviour owner; public string method; public double at; public float repeat; }
+		internal class Timer { public MonoBehaviour owner; public string method; public double at; public float repeat; public bool cancelled; }
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public double at; public long frame; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Timer> invokes = new List<Timer>();
-		internal static List<KeyValuePair<double, Object>> destroys = new List<KeyValuePair<double, Object>>();
+		internal static List<(double, Object)> destroys = new List<(double, Object)>();
 		static List<Routine> routines = new List<Routine>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static string pendingLevel;
@@ -47,6 +47,23 @@ namespace UnityEngine
 		{
 			if (liveVersion != version) { live = objects.FindAll(go => !go.destroyed && go.inScene && go.activeInHierarchy); liveVersion = version; }
 			return live;
+		}
+
+		// The components of a kind on active objects in the scene, kept in the same way.
+		static Dictionary<Type, object> parts = new Dictionary<Type, object>();
+		static int partsVersion = -1;
+		internal static List<T> All<T>() where T : Component
+		{
+			if (partsVersion != version) { parts.Clear(); partsVersion = version; }
+			object found;
+			if (!parts.TryGetValue(typeof(T), out found))
+			{
+				List<T> list = new List<T>();
+				foreach (GameObject go in Live())
+					foreach (Component c in go.components) if (c is T) list.Add((T)c);
+				parts[typeof(T)] = found = list;
+			}
+			return (List<T>)found;
 		}
 
 		internal static void LoadLevel(string name) { pendingLevel = name; }
@@ -85,10 +102,10 @@ namespace UnityEngine
 			Time.delta = dt;
 			MouseEvents();
 			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Call(b, "Update", null, false);
-			foreach (Timer t in invokes.ToArray())
+			foreach (Timer t in invokes.FindAll(t => t.at <= Time.now + 1e-6))
 			{
-				if (t.at > Time.now + 1e-6 || !invokes.Contains(t)) continue;
-				if (t.repeat > 0) t.at += t.repeat; else invokes.Remove(t);
+				if (t.cancelled) continue;
+				if (t.repeat > 0) t.at += t.repeat; else Cancel(t.owner, t);
 				if (!t.owner.destroyed) Call(t.owner, t.method, null, false);
 			}
 			foreach (Routine r in routines.ToArray())
@@ -96,13 +113,11 @@ namespace UnityEngine
 				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 				else if (r.frame < frame && r.at <= Time.now + 1e-6) Advance(r);
 			}
-			foreach (GameObject go in Live())
-				foreach (Component c in go.components.ToArray())
-					if (c is Animation) ((Animation)c).Advance(dt);
+			foreach (Animation a in All<Animation>()) a.Advance(dt);
 			GUI.drawn.Clear();
 			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Call(b, "OnGUI", null, false);
-			foreach (KeyValuePair<double, Object> d in destroys.ToArray())
-				if (d.Key <= Time.now + 1e-6) { destroys.Remove(d); Remove(d.Value); }
+			foreach ((double, Object) d in destroys.ToArray())
+				if (d.Item1 <= Time.now + 1e-6) { destroys.Remove(d); Remove(d.Item2); }
 			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
 		}
 
@@ -112,13 +127,13 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		static List<MonoBehaviour> Behaviours()
+		// Takes away the owner's timers: one, those of a method, or all (null).
+		internal static void Cancel(MonoBehaviour owner, object which)
 		{
-			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject go in Live())
-				foreach (Component c in go.components) if (c is MonoBehaviour) all.Add((MonoBehaviour)c);
-			return all;
+			invokes.RemoveAll(t => t.owner == owner && (which == null || which == t || which as string == t.method) && (t.cancelled = true));
 		}
+
+		static List<MonoBehaviour> Behaviours() { return All<MonoBehaviour>(); }
 
 		static void Remove(Object o)
 		{
@@ -221,11 +236,8 @@ namespace UnityEngine
 		static void MouseEvents()
 		{
 			GUITexture top = null;
-			foreach (GameObject go in Live())
-			{
-				GUITexture g = go.guiTexture;
-				if (g != null && g.enabled && g.HitTest(Input.mousePosition) && (top == null || go.transform.position.z >= top.transform.position.z)) top = g;
-			}
+			foreach (GUITexture g in All<GUITexture>())
+				if (g.enabled && g.HitTest(Input.mousePosition) && (top == null || g.transform.position.z >= top.transform.position.z)) top = g;
 			if (top != hovered)
 			{
 				if (hovered != null) Notify(hovered, "OnMouseExit");

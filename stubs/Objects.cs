@@ -30,7 +30,7 @@ namespace UnityEngine
 			return copy;
 		}
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
-		public static void Destroy(Object obj, float t) { if (obj != null) Host.destroys.Add(new KeyValuePair<double, Object>(Time.now + t, obj)); }
+		public static void Destroy(Object obj, float t) { if (obj != null) Host.destroys.Add((Time.now + t, obj)); }
 	}
 
 	public class GameObject : Object
@@ -177,8 +177,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, repeat = repeatRate }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(t => t.owner == this); }
-		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(t => t.owner == this && t.method == methodName); }
+		public void CancelInvoke() { Host.Cancel(this, null); }
+		public void CancelInvoke(string methodName) { Host.Cancel(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.Start(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Host.Start(this, routine); }

@@ -10,6 +10,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isTrigger;
 		public Vector3 center;
+		internal Vector3 lo, hi;
 		internal virtual bool Box { get { return false; } }
 		internal virtual Vector3 Size { get { return Vector3.zero; } }
 		internal virtual float Radius { get { return 0; } }
@@ -98,9 +99,9 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<long> ignoredLayers = new HashSet<long>();
-		static HashSet<KeyValuePair<Collider, Collider>> ignored = new HashSet<KeyValuePair<Collider, Collider>>();
-		static Dictionary<KeyValuePair<Collider, Collider>, Vector3> touching = new Dictionary<KeyValuePair<Collider, Collider>, Vector3>();
-		static HashSet<KeyValuePair<Collider, Collider>> inTrigger = new HashSet<KeyValuePair<Collider, Collider>>();
+		static HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+		static Dictionary<(Collider, Collider), Vector3> touching = new Dictionary<(Collider, Collider), Vector3>();
+		static HashSet<(Collider, Collider)> inTrigger = new HashSet<(Collider, Collider)>();
 		internal static Vector3 lastMove;
 
 		internal static void Clear() { ignored.Clear(); touching.Clear(); inTrigger.Clear(); }
@@ -112,29 +113,41 @@ namespace UnityEngine
 		}
 		public static void IgnoreCollision(Collider collider1, Collider collider2)
 		{
-			ignored.Add(new KeyValuePair<Collider, Collider>(collider1, collider2));
-			ignored.Add(new KeyValuePair<Collider, Collider>(collider2, collider1));
+			ignored.Add((collider1, collider2));
+			ignored.Add((collider2, collider1));
 		}
 
 		static bool Meets(Collider a, Collider b)
 		{
-			return a.gameObject != b.gameObject && !ignored.Contains(new KeyValuePair<Collider, Collider>(a, b))
+			return a.gameObject != b.gameObject && !ignored.Contains((a, b))
 				&& !ignoredLayers.Contains(a.gameObject.layer * 64L + b.gameObject.layer);
 		}
 
-		static int version = -1;
 		static List<Collider> colliders;
 		static List<Collider> Colliders()
 		{
-			if (version != Host.version)
+			if (colliders != Host.All<Collider>())
 			{
-				colliders = new List<Collider>();
-				foreach (GameObject go in Host.Live())
-					foreach (Component c in go.components)
-						if (c is Collider) colliders.Add((Collider)c);
-				version = Host.version;
+				colliders = Host.All<Collider>();
+				Boxes();
 			}
-			return colliders.FindAll(c => c.enabled);
+			return colliders;
+		}
+
+		// Each collider's box, kept from the start of a step for a quick look at what is near.
+		static void Boxes() { foreach (Collider c in colliders) Bounds(c, Vector3.zero, 0, out c.lo, out c.hi); }
+
+		// A box round the collider, moved by offset and grown by margin.
+		static void Bounds(Collider c, Vector3 offset, float margin, out Vector3 lo, out Vector3 hi)
+		{
+			Vector3 half = c.Box ? c.Size / 2 : new Vector3(c.Radius, c.Half + c.Radius, c.Radius);
+			half += Vector3.one * margin;
+			lo = c.Middle(offset) - half;
+			hi = c.Middle(offset) + half;
+		}
+		static bool Near(Vector3 alo, Vector3 ahi, Collider b)
+		{
+			return alo.x < b.hi.x && b.lo.x < ahi.x && alo.y < b.hi.y && b.lo.y < ahi.y && alo.z < b.hi.z && b.lo.z < ahi.z;
 		}
 
 		// Squared distance between two colliders, the first moved by offset: 0 when they overlap.
@@ -174,10 +187,13 @@ namespace UnityEngine
 		// is met; what was met is recorded in hits. Returns which axes were blocked.
 		internal static bool[] Sweep(Collider c, Vector3 motion, List<KeyValuePair<Collider, Vector3>> hits)
 		{
-			List<Collider> solid = Colliders().FindAll(o => !o.isTrigger && Meets(c, o) && !Overlap(c, Vector3.zero, o));
+			float reach = motion.magnitude;
+			Vector3 near, far;
+			Bounds(c, Vector3.zero, reach + 1, out near, out far);
+			List<Collider> solid = Colliders().FindAll(o => o.enabled && !o.isTrigger && Near(near, far, o) && Meets(c, o) && !Overlap(c, Vector3.zero, o));
 			bool[] blocked = new bool[3];
 			float[] d = { motion.x, motion.y, motion.z };
-			int steps = (int)Math.Ceiling(motion.magnitude / Math.Max(0.02f, Math.Min(0.1f, c.Extent)));
+			int steps = solid.Count == 0 ? 1 : (int)Math.Ceiling(reach / Math.Max(0.02f, Math.Min(0.1f, c.Extent)));
 			Vector3 moved = Vector3.zero;
 			for (int i = 0; i < steps; i++)
 				foreach (int axis in new[] { 1, 0, 2 })
@@ -198,6 +214,7 @@ namespace UnityEngine
 				}
 			c.transform.position += moved;
 			lastMove = moved;
+			Bounds(c, Vector3.zero, 0, out c.lo, out c.hi);
 			return blocked;
 		}
 		static Vector3 Axis(int i) { return i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward; }
@@ -205,11 +222,13 @@ namespace UnityEngine
 		// A step of the bodies: forces and gravity, moves, then the collision and trigger messages.
 		internal static void Step(float dt)
 		{
-			Dictionary<KeyValuePair<Collider, Collider>, Vector3> now = new Dictionary<KeyValuePair<Collider, Collider>, Vector3>();
-			foreach (GameObject go in Host.Live())
+			Colliders();
+			Boxes();
+			Dictionary<(Collider, Collider), Vector3> now = new Dictionary<(Collider, Collider), Vector3>();
+			foreach (Rigidbody body in Host.All<Rigidbody>())
 			{
-				Rigidbody body = go.rigidbody;
-				if (body == null || body.isKinematic) continue;
+				GameObject go = body.gameObject;
+				if (body.isKinematic) continue;
 				body.velocity += (body.useGravity ? gravity : Vector3.zero) * dt + body.force / body.mass * dt;
 				body.force = Vector3.zero;
 				Collider c = go.collider;
@@ -217,20 +236,20 @@ namespace UnityEngine
 				List<KeyValuePair<Collider, Vector3>> hits = new List<KeyValuePair<Collider, Vector3>>();
 				bool[] blocked = Sweep(c, body.velocity * dt, hits);
 				body.velocity = new Vector3(blocked[0] ? 0 : body.velocity.x, blocked[1] ? 0 : body.velocity.y, blocked[2] ? 0 : body.velocity.z);
-				foreach (KeyValuePair<Collider, Vector3> h in hits) now[new KeyValuePair<Collider, Collider>(c, h.Key)] = h.Value;
+				foreach (KeyValuePair<Collider, Vector3> h in hits) now[(c, h.Key)] = h.Value;
 			}
-			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Vector3> t in now)
+			foreach (KeyValuePair<(Collider, Collider), Vector3> t in now)
 				Report(t.Key, touching.ContainsKey(t.Key) ? "OnCollisionStay" : "OnCollisionEnter", t.Value);
-			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Vector3> t in touching)
+			foreach (KeyValuePair<(Collider, Collider), Vector3> t in touching)
 				if (!now.ContainsKey(t.Key)) Report(t.Key, "OnCollisionExit", t.Value);
 			touching = now;
 
-			List<Collider> all = Colliders();
+			List<Collider> all = Colliders().FindAll(o => o.enabled);
 			foreach (Collider trigger in all.FindAll(o => o.isTrigger))
 				foreach (Collider other in all)
 				{
 					if (other.isTrigger || (other.rigidbody == null && !(other is CharacterController)) || !Meets(trigger, other)) continue;
-					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(trigger, other);
+					(Collider, Collider) pair = (trigger, other);
 					if (!Overlap(other, Vector3.zero, trigger)) { inTrigger.Remove(pair); continue; }
 					if (!inTrigger.Add(pair)) continue;
 					Notify(trigger.gameObject, "OnTriggerEnter", other);
@@ -238,10 +257,10 @@ namespace UnityEngine
 				}
 		}
 
-		static void Report(KeyValuePair<Collider, Collider> pair, string message, Vector3 normal)
+		static void Report((Collider, Collider) pair, string message, Vector3 normal)
 		{
-			Notify(pair.Key.gameObject, message, new Collision { collider = pair.Value, contacts = new[] { new ContactPoint { point = pair.Key.transform.position, normal = normal } } });
-			Notify(pair.Value.gameObject, message, new Collision { collider = pair.Key, contacts = new[] { new ContactPoint { point = pair.Key.transform.position, normal = -normal } } });
+			Notify(pair.Item1.gameObject, message, new Collision { collider = pair.Item2, contacts = new[] { new ContactPoint { point = pair.Item1.transform.position, normal = normal } } });
+			Notify(pair.Item2.gameObject, message, new Collision { collider = pair.Item1, contacts = new[] { new ContactPoint { point = pair.Item1.transform.position, normal = -normal } } });
 		}
 		static void Notify(GameObject go, string message, object arg)
 		{
@@ -262,7 +281,7 @@ namespace UnityEngine
 			hitInfo.distance = distance;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger || c.gameObject.layer == 2) continue;
+				if (!c.enabled || c.isTrigger || c.gameObject.layer == 2 || !Crosses(origin, dir, hitInfo.distance, c)) continue;
 				float t;
 				Vector3 normal;
 				if (Hit(c, origin, dir, out t, out normal) && t <= hitInfo.distance)
@@ -275,6 +294,21 @@ namespace UnityEngine
 			}
 			if (hitInfo.collider == null) hitInfo = new RaycastHit();
 			return hitInfo.collider != null;
+		}
+
+		// Whether the ray comes near the collider's box at all (the box is from the step's start: a unit of slack).
+		static bool Crosses(Vector3 o, Vector3 d, float distance, Collider c)
+		{
+			float near = 0, far = distance;
+			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, los = { c.lo.x - 1, c.lo.y - 1, c.lo.z - 1 }, his = { c.hi.x + 1, c.hi.y + 1, c.hi.z + 1 };
+			for (int i = 0; i < 3 && near <= far; i++)
+			{
+				if (Math.Abs(ds[i]) < 1e-9f) { if (os[i] < los[i] || os[i] > his[i]) return false; continue; }
+				float t1 = (los[i] - os[i]) / ds[i], t2 = (his[i] - os[i]) / ds[i];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+			}
+			return near <= far;
 		}
 
 		static bool Hit(Collider c, Vector3 o, Vector3 d, out float t, out Vector3 normal)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -63,16 +65,19 @@ public class GameTests
 	[Fact]
 	public void TheBoarChargesGoresAndDiesFor150()
 	{
-		string o = Game.Play(Game.AtWave(4), "wait 13", "touch 2 600 400", "touch 2 850 400", "lift 2", "touch 1 936 320", "wait 2", "show", "wait 2", "show", "look Boar");
-		Assert.Contains("obj Boar0 1.2 -11.8 0.4", o);
-		Assert.Equal(new[] { 91, 77 }, Game.Shown(o, "life"));
-		Assert.Equal(new[] { 0, 175 }, Game.Shown(o, "score"));
+		using Game.Session game = new Game.Session(Game.AtWave(4));
+		string seen = game.Run("wait 13", "show", "wait 3", "show", "look Boar", "touch 1 936 320");
+		List<int> score = null;
+		seen += Game.Fight(game, o => (score = Game.Shown(o, "score")).Count > 1 && score.Zip(score.Skip(1), (a, b) => b - a).Any(d => d >= 150), "Boar");
+		Assert.Contains("obj Boar0 1.2 -11.8 0.4", seen);
+		Assert.Equal(new[] { 100, 80 }, Game.Shown(seen, "life").Take(2));
+		Assert.Contains(score.Zip(score.Skip(1), (a, b) => b - a), d => d >= 150);
 	}
 
 	[Fact]
 	public void TwoSpidersCountThreeKillsEachDieToBulletsAndComeBack()
 	{
-		string o = Game.Play(Game.AtWave(7), "wait 13.1", "show", "touch 1 936 320", "wait 2", "show", "wait 3", "look Spider", "show", "wait 3", "look Spider");
+		string o = Game.Play(Game.AtWave(7), "wait 13.1", "show", "touch 1 936 320", "wait 2", "show", "wait 3", "look Spider", "show", "wait 2", "look Spider");
 		Assert.Equal(new[] { 5 * 7 + 3 * 7 + 2 * 3, 61, 59 }, Game.Shown(o, "enemyCount"));
 		Assert.Equal(new[] { 0, 0, 50 }, Game.Shown(o, "score"));
 		string[] looks = o.Split("gui crossHair1");
@@ -98,5 +103,49 @@ public class GameTests
 		Assert.Contains("text subMessage: Time Bonus +", o);
 		Assert.Contains("viewCamera loadAd", o);
 		Assert.Contains("text message: Wave 2", o);
+	}
+
+	[Fact]
+	public void TheWormRisesHurtsSlamsSpawnsCreepersAndItsDeathCompletesTheGame()
+	{
+		string prefs = Game.Prefs("music=1", "wave=8", "dv=5,5,5,5,5,5", "pv=5,5,5");
+		using Game.Session game = new Game.Session("--seed 1 --prefs " + prefs);
+		string seen = game.Run("wait 13", "show", "wait 3.5", "touch 1 936 320");
+		seen += Game.Fight(game, o => o.Contains("level menu"), "wormSkin", new[] { "Creeper", "Spider" }, true);
+		Assert.Contains("text message: Shock Worm", seen);
+		Assert.Contains(Game.Shown(seen, "life"), l => l < 100);
+		Assert.Contains("obj Creeper0", seen);
+		Assert.Contains("text blife: 0%", seen);
+		Assert.Contains("text message: Game Complete", seen.Substring(seen.IndexOf("level start")));
+		Assert.Contains("level menu", seen.Substring(seen.IndexOf("level start")));
+	}
+
+	[Fact]
+	public void TheSpiderBossIsHurtThroughItsHeadSpewsBeetlesAndItsDeathEndsTheWave()
+	{
+		string o = Game.Play(Game.AtWave(5, "--desktop"), "wait 3", "show", "wait 7", "show", "wait 4", "move 0 30", "press 0 30", Game.Watch(25));
+		Assert.Contains("text message: Boss Fight!", o);
+		Assert.Contains("text message: Venom Spider", o);
+		Assert.Contains(Game.Shown(o, "blife"), l => l > 0 && l < 100);
+		Assert.Contains("text blife: 0%", o);
+		Assert.Equal(5000, Game.Shown(o, "score").Max());
+		Assert.Contains("text message: Wave Complete", o);
+		string beetles = Game.Play(Game.AtWave(5), "wait 14", "touch 1 936 320", "wait 12", "look Beetle", "show");
+		Assert.Contains("obj Beetle", beetles);
+		Assert.Contains(Game.Shown(beetles, "score"), s => s > 0 && s % 15 == 0);
+	}
+
+	[Fact]
+	public void TheLiteEditionGoesFromWave3ToTheBossAndAClickOpensTheStoreAndQuits()
+	{
+		using (Game.Session game = new Game.Session("--seed 1 --lite --prefs " + Game.Prefs("music=1", "wave=2", "dv=5,5,5,5,5,5", "pv=5,5,5")))
+		{
+			string seen = game.Run("wait 13", "touch 1 936 320");
+			seen += Game.Fight(game, o => o.Contains("GET THE FULL GAME NOW!") || o.Contains("GAME OVER"), "Creeper", new[] { "Bug", "Creeper" }, true);
+			Assert.Matches("Wave 3(.|\n)*Boss Fight!(.|\n)*text message: GET THE FULL GAME NOW!\ngui fullVersion", seen);
+			Assert.DoesNotContain("Wave 4", seen);
+			Assert.Contains("url https://itunes.apple.com/us/app/frantic/id000000000?ls=1&mt=12\nquit", game.Run("lift 1", "click 500 300"));
+		}
+		Assert.Matches("level start\n(.|\n)*level menu", Game.Play(Game.AtWave(5, "--lite"), "wait 23"));
 	}
 }

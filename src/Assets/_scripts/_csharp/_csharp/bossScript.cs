@@ -249,7 +249,7 @@ public class bossScript : UnityEngine.MonoBehaviour
 
 	public virtual void hit(UnityScript.Lang.Array opts)
 	{
-		if (this.Monster.dead)
+		if (this.dead)
 		{
 			return;
 		}
