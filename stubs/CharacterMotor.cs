@@ -6,7 +6,7 @@ public class CharacterMotor : MonoBehaviour
 {
 	public bool grounded;
 	public bool inputJump;
-	public float jumpSpeed = 6;
+	public float jumpSpeed = 15;
 	float rise;
 
 	public void Update()

@@ -80,7 +80,7 @@ static class Game
 			string o = game.Run(looks.ToArray());
 			seen += o;
 			double[] me = Where(o, "hands"), aimAt = Where(o, target);
-			if (me == null) continue;
+			if (me == null) { seen += game.Run("wait 0.5"); continue; }
 			foreach (string kind in near ?? new string[0])
 			{
 				double[] e = Where(o, kind);

@@ -148,4 +148,98 @@ public class GameTests
 		}
 		Assert.Matches("level start\n(.|\n)*level menu", Game.Play(Game.AtWave(5, "--lite"), "wait 23"));
 	}
+
+	[Fact]
+	public void AHealthPowerUpTakenAfterAHitRaisesLifeAndTheNextShowsLater()
+	{
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		string seen = game.Run("wait 13", "touch 1 936 320");
+		while (!Game.Shown(seen, "life").Any(l => l < 100)) seen += game.Run("wait 0.5", "show");
+		seen += Game.Fight(game, o => o.Contains("text message: Health"), "Creeper", null, true);
+		List<int> life = Game.Shown(seen, "life");
+		Assert.Contains(life.Zip(life.Skip(1), (a, b) => b - a), rise => rise > 0);
+		Assert.Matches("obj (Health|Shield|Damage)", game.Run("wait 5.5", "look Health", "look Shield", "look Damage"));
+	}
+
+	[Fact]
+	public void ANewWeaponIsAnnouncedAndTakingOneChangesTheGun()
+	{
+		using Game.Session game = new Game.Session("--seed 1 --prefs " + Game.Prefs("music=1", "wave=1", "dv=5,5,5,5,5,5", "pv=5,5,5"));
+		string seen = game.Run("wait 13", "touch 1 936 320");
+		seen += Game.Fight(game, o => o.Contains("Wave 4") || o.Contains("GAME OVER"), "Creeper", new[] { "Bug" }, true);
+		Assert.Matches("Wave 2(.|\n)*text message: New Weapon(.|\n)*text message: Magnum", seen);
+		Assert.Contains("obj rifle", game.Run("look rifle"));
+	}
+
+	[Fact]
+	public void PauseStopsTimeLetsTheButtonsSliderAndMusicBeSetThenResumesOrExits()
+	{
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		game.Run("wait 14");
+		string paused = game.Run("touch 5 970 715", "lift 5", "show", "look Creeper");
+		Assert.Contains("gui resumeButton 412 450 200 80", paused);
+		Assert.Contains("text helpText: Drag the jump and shoot buttons to move them", paused);
+		Assert.Equal(paused, game.Run("wait 2", "show", "look Creeper"));
+		string set = game.Run("press 936 320", "move 900 300", "move 860 280", "move 820 260", "release", "press 500 210", "release", "click 510 300");
+		Assert.Contains("pref music=0", set);
+		Assert.Contains("pref sbx=756\npref sby=196\n", set);
+		Assert.Contains("pref touch=94\n", set);
+		string resumed = game.Run("click 500 490", "wait 1", "show");
+		Assert.Contains("gui Shoot 756 196 128 128", resumed);
+		Assert.Contains("text escText", resumed);
+		Assert.Contains("level menu", Game.Play(Game.AtWave(1, "--desktop"), "wait 14", "key Escape", "click 500 390").Substring(20));
+	}
+
+	[Fact]
+	public void GameOverPostsTheScoreCountsDownAndTheContinueButtonResumesTheWave()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 13", "touch 1 936 320", "wait 2", "lift 1", Game.Watch(60), "prefs");
+		Assert.Contains("googlePlay postScore 50\n", o);
+		Assert.Matches("text message: GAME OVER(.|\n)*text continueText: 9(.|\n)*text continueText: 1\n(.|\n)*level menu", o);
+		Assert.Contains("text continueScore: New Best!:000050", o);
+		Assert.Contains("pref best=50\npref dits=5062", o);
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		string seen = "";
+		while (!seen.Contains("GAME OVER")) seen += game.Run("wait 1", "show");
+		Assert.Contains("level menu\nlevel start\n", game.Run("click 500 190"));
+	}
+
+	[Fact]
+	public void RadarDotsFollowTheirEnemies()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 14", "look radarDot", "look creeperPrefab", "wait 1", "look radarDot");
+		string[] dots = o.Split("obj radarDot(Clone)");
+		Assert.Equal(11, dots.Length);
+		Assert.NotEqual(dots[1], dots[6]);
+	}
+
+	[Fact]
+	public void TouchesMoveTurnAndJumpThePlayer()
+	{
+		string o = Game.Play(Game.AtWave(1), "wait 8", "look hands", "touch 3 200 200", "touch 3 200 300", "wait 1", "lift 3", "look hands",
+			"touch 2 700 400", "touch 2 986 400", "wait 0.5", "look hands", "touch 4 790 370", "wait 0.3", "look hands");
+		Assert.Contains("obj hands 0.3 -10.6 0.4\nobj hands 0.3 -10.6 2.4\nobj hands 0.4 -10.6 1.7\nobj hands 0.4 -9.5 1.7", o);
+		string faster = Game.Play("--seed 1 --prefs " + Game.Prefs("music=1", "wave=1", "touch=125"), "wait 8", "touch 2 700 400", "touch 2 710 400", "wait 0.5", "look hands");
+		Assert.DoesNotContain("obj hands 0.3 -10.6 0.4", faster);
+	}
+
+	[Fact]
+	public void TheMouseTurnsAndTiltsTheDesktopPlayerButNotInCutscenesOrPause()
+	{
+		string o = Game.Play(Game.AtWave(1, "--desktop"), "move 100 0", "wait 8", "look hands", "move 200 0", "wait 0.5", "look hands", "move 200 50", "wait 0.5", "look hands",
+			"wait 5", "key Escape", "move 300 50", "wait 0.5", "look hands");
+		Assert.Contains("obj hands 0.3 -10.6 0.4\nobj hands 0.5 -10.6 0.0\nobj hands 0.6 -10.4 0.1\nobj hands 0.6 -10.4 0.1", o);
+	}
+
+	[Fact]
+	public void TheScreenFadesAndTheHudHidesInCutscenesAndShowsTheBossLifeOnlyOnBossWaves()
+	{
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		string cutscene = game.Run("wait 2", "show"), play = game.Run("wait 9", "show");
+		Assert.Contains("gui fader", cutscene);
+		Assert.DoesNotContain("text life", cutscene);
+		Assert.Contains("text life: 100%", play);
+		Assert.DoesNotContain("blife", play);
+		Assert.Contains("text blife: 100%", Game.Play(Game.AtWave(5), "wait 14", "show"));
+	}
 }
