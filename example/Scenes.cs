@@ -53,9 +53,9 @@ static class Scenes
 	}
 
 	// A GUITexture placed by its pixel inset alone (transform scale 0); z orders it for the mouse.
-	static GUITexture Gui(string name, Texture tex, float x, float y, float z = 1, GameObject parent = null, string tag = null)
+	static GUITexture Gui(string name, Texture tex, float x, float y, float z = 1, GameObject parent = null)
 	{
-		GameObject go = Go(name, 0, 0, z, parent, tag);
+		GameObject go = Go(name, 0, 0, z, parent);
 		go.transform.localScale = Vector3.zero;
 		GUITexture g = go.AddComponent<GUITexture>();
 		g.texture = tex;
@@ -392,8 +392,6 @@ static class Scenes
 		Enemies(setup, bullet);
 	}
 
-	static GameObject Fx(string name) { return Prefab(name); }
-
 	static GameObject Bullet()
 	{
 		GameObject bullet = Prefab("bullet", null, "Bullet");
@@ -403,11 +401,11 @@ static class Scenes
 		b.hitSound = Clip("bulletHit");
 		b.deflectSound = Clip("deflect");
 		b.explodeSound = Clip("explode");
-		b.sparks = Fx("sparks");
-		b.spark = Fx("spark");
-		b.splat = Fx("splat");
-		b.dust = Fx("dust");
-		b.explo = Fx("explosion");
+		b.sparks = Prefab("sparks");
+		b.spark = Prefab("spark");
+		b.splat = Prefab("splat");
+		b.dust = Prefab("dust");
+		b.explo = Prefab("explosion");
 		return bullet;
 	}
 
@@ -417,7 +415,7 @@ static class Scenes
 		Body<SphereCollider>(shot, 0).radius = 0.2f;
 		rockShotScript r = shot.AddComponent<rockShotScript>();
 		r.hitSound = Clip("splash");
-		r.dust = Fx("dust");
+		r.dust = Prefab("dust");
 		return shot;
 	}
 
@@ -449,7 +447,7 @@ static class Scenes
 
 	static void Enemies(setupScript setup, GameObject bullet)
 	{
-		GameObject shot = Shot(), shadow = Fx("shadow"), splat = Fx("splat");
+		GameObject shot = Shot(), shadow = Prefab("shadow"), splat = Prefab("splat");
 		string[] creeperClips = { "creeperWalk*", "creeperJump", "creeperShoot", "creeperDrop*", "creeperSlap", "creeperDie", "creeperRage=2" };
 		string[] spiderClips = { "spiderWalk*", "spiderDrop*", "spiderShoot", "spiderSlap", "spiderSpew=3", "spiderDie" };
 
@@ -469,7 +467,7 @@ static class Scenes
 		cs.materials = Mats(2);
 		cs.materials2 = Mats(2);
 		cs.maxLife = 8;
-		cs.evolveFX = Fx("evolveFX");
+		cs.evolveFX = Prefab("evolveFX");
 		cs.spew = shot;
 
 		GameObject bug = Prefab("bugPrefab", "Enemy", "bug");
@@ -490,7 +488,7 @@ static class Scenes
 		br.sounds = Clips("boar", 6);
 		br.materials = Mats(2);
 		br.maxLife = 30;
-		br.dust = Fx("dust");
+		br.dust = Prefab("dust");
 
 		GameObject spider = Prefab("spiderPrefab", "Enemy", "Creeper");
 		Body<CapsuleCollider>(spider, 0);
@@ -542,8 +540,8 @@ static class Scenes
 		wo.materials = Mats(2);
 		wo.spew = shot;
 		wo.beetle = beetle;
-		wo.cloud = Fx("cloud");
-		wo.wave = Fx("shockwave");
+		wo.cloud = Prefab("cloud");
+		wo.wave = Prefab("shockwave");
 		wo.creeper = creeper;
 		wo.spider = spider;
 		setup.boss2 = worm;

@@ -92,6 +92,10 @@ public class GameTests
 		Assert.True(Game.Shown(o, "life")[0] < 100);
 		Assert.Contains("gui blood", o);
 		Assert.Contains("text message: GAME OVER", o);
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		string seen = "";
+		while (!Game.Shown(seen, "life").Any(l => l < 25)) seen += game.Run("wait 1", "show");
+		Assert.Contains("gui blood", game.Run("wait 2", "show"));
 	}
 
 	[Fact]

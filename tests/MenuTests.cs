@@ -75,4 +75,15 @@ public class MenuTests
 		Assert.Contains("gui title 256 620 512 128", o);
 		Assert.Contains("url http://www.facebook.com/franticgame", o);
 	}
+
+	[Fact]
+	public void ShopSellsPowerUpLevelsOffersRadiusForWeapon4AndNothingPastLevel5()
+	{
+		string o = Game.Play("", "wait 6", "click 250 488", "click 80 390", "click 500 50", "prefs");
+		Assert.Contains("pref dits=2500", o);
+		Assert.Contains("pref pv=1,0,0", o);
+		o = Game.Play("--prefs " + Game.Prefs("music=1", "wave=0", "dits=9000", "dv=0,0,0,5,0,0"), "wait 6", "click 500 390", "wait 0.1", "show");
+		Assert.Contains("button radius 336 20 160 64", o);
+		Assert.DoesNotContain("button damage", o);
+	}
 }
