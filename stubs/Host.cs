@@ -105,8 +105,9 @@ namespace UnityEngine
 			foreach (Timer t in invokes.FindAll(t => t.at <= Time.now + 1e-6))
 			{
 				if (t.cancelled) continue;
+				if (t.owner.destroyed) { Cancel(t.owner, null); continue; }
 				if (t.repeat > 0) t.at += t.repeat; else Cancel(t.owner, t);
-				if (!t.owner.destroyed) Call(t.owner, t.method, null, false);
+				Call(t.owner, t.method, null, false);
 			}
 			foreach (Routine r in routines.ToArray())
 			{
