@@ -46,9 +46,10 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			if (!enabled || !gameObject.activeInHierarchy) return;
+			Vector3 before = transform.position;
 			bool[] blocked = Physics.Sweep(this, motion, null);
 			isGrounded = blocked[1] && motion.y < 0;
-			velocity = Time.deltaTime > 0 ? Physics.lastMove / Time.deltaTime : Vector3.zero;
+			velocity = Time.deltaTime > 0 ? (transform.position - before) / Time.deltaTime : Vector3.zero;
 		}
 		public bool SimpleMove(Vector3 speed)
 		{
@@ -102,7 +103,6 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Collider, Collider), Vector3> touching = new Dictionary<(Collider, Collider), Vector3>();
 		static HashSet<(Collider, Collider)> inTrigger = new HashSet<(Collider, Collider)>();
-		internal static Vector3 lastMove;
 
 		internal static void Clear() { ignored.Clear(); touching.Clear(); inTrigger.Clear(); }
 
@@ -213,7 +213,6 @@ namespace UnityEngine
 					if (hits != null) hits.Add(new KeyValuePair<Collider, Vector3>(hit, Axis(axis) * -Math.Sign(d[axis])));
 				}
 			c.transform.position += moved;
-			lastMove = moved;
 			Bounds(c, Vector3.zero, 0, out c.lo, out c.hi);
 			return blocked;
 		}
