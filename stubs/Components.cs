@@ -137,6 +137,8 @@ namespace UnityEngine
 		public float speed = 1, time, length = 1;
 		public bool loop;
 		internal bool playing;
+		// Left of a cross-fade that this state is fading out of: it stops when that runs out.
+		internal float fade;
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
 
@@ -172,10 +174,23 @@ namespace UnityEngine
 			foreach (AnimationState o in states.Values) if (o != s) o.playing = false;
 			if (!s.playing || s.time >= s.length) s.time = 0;
 			s.playing = true;
+			s.fade = 0;
 			return true;
 		}
-		public void CrossFade(string name) { Play(name); }
-		public void CrossFade(string name, float fadeLength) { Play(name); }
+		public void CrossFade(string name) { CrossFade(name, 0.3f); }
+		// Starts name; the others that play go on for fadeLength, then stop.
+		public void CrossFade(string name, float fadeLength)
+		{
+			List<AnimationState> fading = new List<AnimationState>();
+			foreach (AnimationState o in states.Values) if (o.playing) fading.Add(o);
+			Play(name);
+			foreach (AnimationState o in fading)
+				if (o != this[name] && fadeLength > 0)
+				{
+					o.fade = o.fade > 0 ? Math.Min(o.fade, fadeLength) : fadeLength;
+					o.playing = true;
+				}
+		}
 		public void PlayQueued(string name, QueueMode mode) { this[name].time = 0; Play(name); }
 		public void Stop() { foreach (AnimationState s in states.Values) { s.playing = false; s.time = 0; } }
 		public void Stop(string name) { this[name].playing = false; this[name].time = 0; }
@@ -191,6 +206,7 @@ namespace UnityEngine
 				if (!s.playing) continue;
 				foreach (KeyValuePair<Transform, Vector3> bone in pose) bone.Key.localPosition = bone.Value;
 				s.time += dt * s.speed;
+				if (s.fade > 0 && (s.fade -= dt) <= 0) { s.playing = false; s.fade = 0; continue; }
 				if (s.time < s.length) continue;
 				if (s.loop) s.time %= s.length;
 				else { s.time = s.length; s.playing = false; }

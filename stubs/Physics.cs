@@ -1,5 +1,5 @@
 // Stand-in of Unity's physics, written for this project and kept plain: axis-aligned boxes, vertical
-// capsules and spheres, bodies moved in small steps that stop at solid colliders, collision and trigger messages.
+// capsules and spheres, bodies moved in small steps that slide along solid colliders, collision and trigger messages.
 using System;
 using System.Collections.Generic;
 
@@ -47,8 +47,7 @@ namespace UnityEngine
 		{
 			if (!enabled || !gameObject.activeInHierarchy) return;
 			Vector3 before = transform.position;
-			bool[] blocked = Physics.Sweep(this, motion, null);
-			isGrounded = blocked[1] && motion.y < 0;
+			isGrounded = Physics.Sweep(this, motion).Exists(h => h.Value.y > 0.5f);
 			velocity = Time.deltaTime > 0 ? (transform.position - before) / Time.deltaTime : Vector3.zero;
 		}
 		public bool SimpleMove(Vector3 speed)
@@ -151,17 +150,18 @@ namespace UnityEngine
 		}
 
 		// Squared distance between two colliders, the first moved by offset: 0 when they overlap.
-		static bool Overlap(Collider a, Vector3 offset, Collider b)
+		// Closer than margin counts too.
+		static bool Overlap(Collider a, Vector3 offset, Collider b, float margin = 0)
 		{
-			if (a.Box && !b.Box) return Overlap(b, Vector3.zero, a, -offset);
-			return Overlap(a, offset, b, Vector3.zero);
+			if (a.Box && !b.Box) return Overlap(b, Vector3.zero, a, -offset, margin);
+			return Overlap(a, offset, b, Vector3.zero, margin);
 		}
-		static bool Overlap(Collider a, Vector3 offsetA, Collider b, Vector3 offsetB)
+		static bool Overlap(Collider a, Vector3 offsetA, Collider b, Vector3 offsetB, float margin)
 		{
 			Vector3 pa = a.Middle(offsetA), pb = b.Middle(offsetB);
 			if (a.Box)
 			{
-				Vector3 d = pa - pb, s = (a.Size + b.Size) / 2;
+				Vector3 d = pa - pb, s = (a.Size + b.Size) / 2 + Vector3.one * margin;
 				return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
 			}
 			float gx, gy, gz;
@@ -178,43 +178,66 @@ namespace UnityEngine
 				gy = Gap(pa.y - a.Half, pa.y + a.Half, pb.y - b.Half, pb.y + b.Half);
 				gz = pa.z - pb.z;
 			}
-			float r = a.Radius + b.Radius;
+			float r = a.Radius + b.Radius + margin;
 			return gx * gx + gy * gy + gz * gz < r * r;
+		}
+
+		// Where a (moved by offset) meets b: the normal of the contact, pointing from b to a.
+		static Vector3 Normal(Collider a, Vector3 offset, Collider b)
+		{
+			if (a.Box && !b.Box) return -Normal(b, -offset, a);
+			Vector3 pa = a.Middle(offset), pb = b.Middle(Vector3.zero), d = pa - pb;
+			if (a.Box)
+			{
+				// two boxes: the axis on which they are nearest to parting
+				Vector3 s = (a.Size + b.Size) / 2;
+				float[] ds = { d.x, d.y, d.z }, ss = { s.x, s.y, s.z };
+				int axis = 0;
+				for (int i = 1; i < 3; i++) if (Math.Abs(ds[i]) - ss[i] > Math.Abs(ds[axis]) - ss[axis]) axis = i;
+				return Axis(axis) * Math.Sign(ds[axis]);
+			}
+			// the nearest points of a's inner segment and of b
+			float lo = pb.y - (b.Box ? b.Size.y / 2 : b.Half), hi = pb.y + (b.Box ? b.Size.y / 2 : b.Half);
+			float y = Mathf.Clamp(Mathf.Clamp(pa.y, lo, hi), pa.y - a.Half, pa.y + a.Half);
+			Vector3 near = new Vector3(pb.x, Mathf.Clamp(y, lo, hi), pb.z);
+			if (b.Box) near = new Vector3(Mathf.Clamp(pa.x, pb.x - b.Size.x / 2, pb.x + b.Size.x / 2), near.y, Mathf.Clamp(pa.z, pb.z - b.Size.z / 2, pb.z + b.Size.z / 2));
+			Vector3 n = new Vector3(pa.x, y, pa.z) - near;
+			return n.sqrMagnitude > 1e-10f ? n.normalized : d.normalized;
 		}
 		static float Gap(float min1, float max1, float min2, float max2) { return Math.Max(0, Math.Max(min2 - max1, min1 - max2)); }
 
-		// Moves a collider's object by motion in small steps, axis by axis, stopping where a solid collider
-		// is met; what was met is recorded in hits. Returns which axes were blocked.
-		internal static bool[] Sweep(Collider c, Vector3 motion, List<KeyValuePair<Collider, Vector3>> hits)
+		// Moves a collider's object by motion in small steps. Where a solid collider is met, the part of the
+		// motion that goes into it is lost and the rest goes on. Returns what was met, with each contact's normal.
+		internal static List<KeyValuePair<Collider, Vector3>> Sweep(Collider c, Vector3 motion)
 		{
-			float reach = motion.magnitude;
 			Vector3 near, far;
-			Bounds(c, Vector3.zero, reach + 1, out near, out far);
+			Bounds(c, Vector3.zero, motion.magnitude + 1, out near, out far);
 			List<Collider> solid = Colliders().FindAll(o => o.enabled && !o.isTrigger && Near(near, far, o) && Meets(c, o) && !Overlap(c, Vector3.zero, o));
-			bool[] blocked = new bool[3];
-			float[] d = { motion.x, motion.y, motion.z };
-			int steps = solid.Count == 0 ? 1 : (int)Math.Ceiling(reach / Math.Max(0.02f, Math.Min(0.1f, c.Extent)));
+			List<KeyValuePair<Collider, Vector3>> hits = new List<KeyValuePair<Collider, Vector3>>();
+			float size = Math.Max(0.02f, Math.Min(0.1f, c.Extent));
 			Vector3 moved = Vector3.zero;
-			for (int i = 0; i < steps; i++)
-				foreach (int axis in new[] { 1, 0, 2 })
+			for (int contact = 0; contact < 4 && motion.sqrMagnitude > 1e-12f; contact++)
+			{
+				int steps = solid.Count == 0 ? 1 : (int)Math.Ceiling(motion.magnitude / size), i = 0;
+				Vector3 step = motion / steps;
+				while (i < steps && !solid.Exists(o => Overlap(c, moved + step, o))) { moved += step; i++; }
+				if (i == steps) break;
+				float lo = 0, hi = 1;
+				for (int k = 0; k < 6; k++)
 				{
-					if (blocked[axis] || d[axis] == 0) continue;
-					Vector3 step = Axis(axis) * (d[axis] / steps);
-					Collider hit = solid.Find(o => Overlap(c, moved + step, o));
-					if (hit == null) { moved += step; continue; }
-					float lo = 0, hi = 1;
-					for (int k = 0; k < 6; k++)
-					{
-						float mid = (lo + hi) / 2;
-						if (solid.Exists(o => Overlap(c, moved + step * mid, o))) hi = mid; else lo = mid;
-					}
-					moved += step * lo;
-					blocked[axis] = true;
-					if (hits != null) hits.Add(new KeyValuePair<Collider, Vector3>(hit, Axis(axis) * -Math.Sign(d[axis])));
+					float mid = (lo + hi) / 2;
+					if (solid.Exists(o => Overlap(c, moved + step * mid, o))) hi = mid; else lo = mid;
 				}
+				moved += step * lo;
+				Collider hit = solid.Find(o => Overlap(c, moved + step * (hi - lo), o));
+				Vector3 normal = Normal(c, moved, hit);
+				hits.Add(new KeyValuePair<Collider, Vector3>(hit, normal));
+				motion = step * (steps - i - lo);
+				motion -= normal * Math.Min(0, Vector3.Dot(motion, normal));
+			}
 			c.transform.position += moved;
 			Bounds(c, Vector3.zero, 0, out c.lo, out c.hi);
-			return blocked;
+			return hits;
 		}
 		static Vector3 Axis(int i) { return i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward; }
 
@@ -232,15 +255,19 @@ namespace UnityEngine
 				body.force = Vector3.zero;
 				Collider c = go.collider;
 				if (c == null || !c.enabled) { go.transform.position += body.velocity * dt; continue; }
-				List<KeyValuePair<Collider, Vector3>> hits = new List<KeyValuePair<Collider, Vector3>>();
-				bool[] blocked = Sweep(c, body.velocity * dt, hits);
-				body.velocity = new Vector3(blocked[0] ? 0 : body.velocity.x, blocked[1] ? 0 : body.velocity.y, blocked[2] ? 0 : body.velocity.z);
-				foreach (KeyValuePair<Collider, Vector3> h in hits) now[(c, h.Key)] = h.Value;
+				foreach (KeyValuePair<Collider, Vector3> h in Sweep(c, body.velocity * dt))
+				{
+					body.velocity -= h.Value * Math.Min(0, Vector3.Dot(body.velocity, h.Value));
+					if (!Has(now, (c, h.Key))) now[(c, h.Key)] = h.Value;
+				}
 			}
-			foreach (KeyValuePair<(Collider, Collider), Vector3> t in now)
-				Report(t.Key, touching.ContainsKey(t.Key) ? "OnCollisionStay" : "OnCollisionEnter", t.Value);
+			// a pair that met before and still touches goes on touching
 			foreach (KeyValuePair<(Collider, Collider), Vector3> t in touching)
-				if (!now.ContainsKey(t.Key)) Report(t.Key, "OnCollisionExit", t.Value);
+				if (!Has(now, t.Key) && Touch(t.Key)) now[t.Key] = t.Value;
+			foreach (KeyValuePair<(Collider, Collider), Vector3> t in now)
+				Report(t.Key, Has(touching, t.Key) ? "OnCollisionStay" : "OnCollisionEnter", t.Value);
+			foreach (KeyValuePair<(Collider, Collider), Vector3> t in touching)
+				if (!Has(now, t.Key)) Report(t.Key, "OnCollisionExit", t.Value);
 			touching = now;
 
 			List<Collider> all = Colliders().FindAll(o => o.enabled);
@@ -254,6 +281,17 @@ namespace UnityEngine
 					Notify(trigger.gameObject, "OnTriggerEnter", other);
 					Notify(other.gameObject, "OnTriggerEnter", trigger);
 				}
+		}
+
+		// A pair is one contact, whichever of the two it was recorded from.
+		static bool Has(Dictionary<(Collider, Collider), Vector3> pairs, (Collider, Collider) pair)
+		{
+			return pairs.ContainsKey(pair) || pairs.ContainsKey((pair.Item2, pair.Item1));
+		}
+		static bool Touch((Collider, Collider) pair)
+		{
+			Collider a = pair.Item1, b = pair.Item2;
+			return a.enabled && b.enabled && !a.destroyed && !b.destroyed && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy && Meets(a, b) && Overlap(a, Vector3.zero, b, 0.05f);
 		}
 
 		static void Report((Collider, Collider) pair, string message, Vector3 normal)

@@ -31,9 +31,10 @@ public class GameTests
 	[Fact]
 	public void TheMouseButtonShootsInTheDesktopBuild()
 	{
-		string o = Game.Play(Game.AtWave(1, "--desktop"), "wait 12.5", "show", "press 0 0", "wait 3", "show");
-		Assert.Equal(new[] { 0, 50 }, Game.Shown(o, "score"));
-		Assert.Equal(new[] { 5, 4 }, Game.Shown(o, "enemyCount"));
+		// two clicks two frames apart fire one bullet, its damage dealt once: a creeper takes two
+		string o = Game.Play(Game.AtWave(1, "--desktop"), "wait 12.5", "show", "click 0 0", "click 0 0", "wait 1", "show", "click 0 0", "wait 1", "show");
+		Assert.Equal(new[] { 0, 0, 50 }, Game.Shown(o, "score"));
+		Assert.Equal(new[] { 5, 5, 4 }, Game.Shown(o, "enemyCount"));
 	}
 
 	[Fact]
@@ -93,7 +94,8 @@ public class GameTests
 		Assert.Contains("gui blood", o);
 		Assert.Contains("text message: GAME OVER", o);
 		using Game.Session game = new Game.Session(Game.AtWave(1));
-		string seen = "";
+		// the Player steps aside, so that the slaps do not push it into the pit
+		string seen = game.Run("wait 12", "touch 3 200 200", "touch 3 300 200", "wait 5", "lift 3");
 		while (!Game.Shown(seen, "life").Any(l => l < 25)) seen += game.Run("wait 1", "show");
 		Assert.Contains("gui blood", game.Run("wait 2", "show"));
 	}
@@ -101,7 +103,10 @@ public class GameTests
 	[Fact]
 	public void TheLastKillEndsTheWaveWithAccuracyTimeBonusAndTheNextWave()
 	{
-		string o = Game.Play(Game.AtWave(1), "wait 12", "touch 1 936 320", "wait 12", "lift 1", Game.Watch(35));
+		using Game.Session game = new Game.Session(Game.AtWave(1));
+		string o = game.Run("wait 12", "touch 1 936 320");
+		o += Game.Fight(game, seen => seen.Contains("text message: Wave Complete"), "Creeper");
+		o += game.Run("lift 1") + game.Run(Game.Watch(35));
 		Assert.Contains("text message: Wave Complete", o);
 		Assert.Contains("text subMessage: Acurracy", o);
 		Assert.Contains("text subMessage: Time Bonus +", o);
@@ -113,7 +118,7 @@ public class GameTests
 	public void TheWormRisesHurtsSlamsSpawnsCreepersAndItsDeathCompletesTheGame()
 	{
 		string prefs = Game.Prefs("music=1", "wave=8", "dv=5,5,5,5,5,5", "pv=5,5,5");
-		using Game.Session game = new Game.Session("--seed 1 --prefs " + prefs);
+		using Game.Session game = new Game.Session("--seed 2 --prefs " + prefs);
 		string seen = game.Run("wait 13", "show", "wait 3.5", "touch 1 936 320");
 		seen += Game.Fight(game, o => o.Contains("level menu"), "wormSkin", new[] { "Creeper", "Spider" }, true);
 		Assert.Contains("text message: Shock Worm", seen);
@@ -130,11 +135,12 @@ public class GameTests
 		string o = Game.Play(Game.AtWave(5, "--desktop"), "wait 3", "show", "wait 7", "show", "wait 4", "move 0 30", "press 0 30", Game.Watch(25));
 		Assert.Contains("text message: Boss Fight!", o);
 		Assert.Contains("text message: Venom Spider", o);
+		Assert.Equal(100 - 8, Game.Shown(o, "life").First(l => l < 100));
 		Assert.Contains(Game.Shown(o, "blife"), l => l > 0 && l < 100);
 		Assert.Contains("text blife: 0%", o);
 		Assert.Equal(5000, Game.Shown(o, "score").Max());
 		Assert.Contains("text message: Wave Complete", o);
-		string beetles = Game.Play(Game.AtWave(5), "wait 14", "touch 1 936 320", "wait 12", "look Beetle", "show");
+		string beetles = Game.Play(Game.AtWave(5), "wait 14", "touch 1 936 320", "wait 12", "look Beetle", "wait 2", "show");
 		Assert.Contains("obj Beetle", beetles);
 		Assert.Contains(Game.Shown(beetles, "score"), s => s > 0 && s % 15 == 0);
 	}
@@ -170,9 +176,10 @@ public class GameTests
 	{
 		using Game.Session game = new Game.Session("--seed 1 --prefs " + Game.Prefs("music=1", "wave=1", "dv=5,5,5,5,5,5", "pv=5,5,5"));
 		string seen = game.Run("wait 13", "touch 1 936 320");
-		seen += Game.Fight(game, o => o.Contains("Wave 4") || o.Contains("GAME OVER"), "Creeper", new[] { "Bug" }, true);
-		Assert.Matches("Wave 2(.|\n)*text message: New Weapon(.|\n)*text message: Magnum", seen);
-		Assert.Contains("obj rifle", game.Run("look rifle"));
+		// until the gun in hand is a rifle: the assault rifle, known from wave 3, or a later one
+		seen += Game.Fight(game, o => o.Contains("GAME OVER") || game.Run("look rifle").Contains("obj rifle"), "Creeper", new[] { "Bug" }, true);
+		Assert.Matches("Wave 2(.|\n)*text message: New Weapon(.|\n)*text message: Magnum(.|\n)*Wave 3", seen);
+		Assert.DoesNotContain("GAME OVER", seen);
 	}
 
 	[Fact]
