@@ -66,7 +66,9 @@ static class Program
 
 	static string R(float v) { return Math.Round(v).ToString(CultureInfo.InvariantCulture); }
 
-	// One line per visible GUI element in scene order, then the buttons drawn in the last frame.
+	static string F1(float v) { return v.ToString("F1", CultureInfo.InvariantCulture); }
+
+	// One line per visible GUI element, playing sound and enabled camera in scene order, then the buttons drawn in the last frame.
 	static void Show()
 	{
 		foreach (GameObject go in Host.Live())
@@ -75,10 +77,15 @@ static class Program
 			if (g != null && g.enabled && g.color.a > 0)
 			{
 				Rect r = g.GetScreenRect();
-				Console.WriteLine("gui " + go.name + " " + R(r.x) + " " + R(r.y) + " " + R(r.width) + " " + R(r.height));
+				Console.WriteLine("gui " + go.name + " " + R(r.x) + " " + R(r.y) + " " + R(r.width) + " " + R(r.height) + " " + (g.texture == null ? "" : g.texture.name));
 			}
 			GUIText t = go.guiText;
 			if (t != null && t.enabled && t.color.a > 0 && !string.IsNullOrEmpty(t.text)) Console.WriteLine("text " + go.name + ": " + t.text);
+			AudioSource a = go.audio;
+			if (a != null && a.enabled && a.isPlaying && a.clip != null) Console.WriteLine("sound " + go.name + " " + a.clip.name + " " + a.volume.ToString("0.##", CultureInfo.InvariantCulture));
+			Camera c = go.camera;
+			Vector3 p = go.transform.position;
+			if (c != null && c.enabled) Console.WriteLine("camera " + go.name + " " + F1(p.x) + " " + F1(p.y) + " " + F1(p.z) + " " + F1(c.fieldOfView));
 		}
 		foreach (KeyValuePair<Texture, Rect> b in GUI.drawn)
 			Console.WriteLine("button " + b.Key.name + " " + R(b.Value.x) + " " + R(Screen.height - b.Value.y - b.Value.height) + " " + R(b.Value.width) + " " + R(b.Value.height));
@@ -91,7 +98,7 @@ static class Program
 			Renderer r = go.renderer;
 			if (r == null || !r.enabled || !go.name.StartsWith(prefix, StringComparison.Ordinal)) continue;
 			Vector3 p = go.transform.position;
-			Console.WriteLine("obj " + go.name + " " + p.x.ToString("F1", CultureInfo.InvariantCulture) + " " + p.y.ToString("F1", CultureInfo.InvariantCulture) + " " + p.z.ToString("F1", CultureInfo.InvariantCulture));
+			Console.WriteLine("obj " + go.name + " " + F1(p.x) + " " + F1(p.y) + " " + F1(p.z));
 		}
 	}
 }

@@ -260,7 +260,7 @@ static class Scenes
 		for (int i = 1; i <= 5; i++) Go("p" + i, i == 1 ? 0 : i % 2 == 0 ? -3 * (i / 2) : 3 * (i / 2), -11, 4);
 		for (int i = 1; i <= 6; i++) Go("w" + i, -7 + 2 * i, -11, 7);
 		Go("bs", 16.5f, -2.3f, 51.1f);
-		Vector3[] holes = { new Vector3(0, -11, 18), new Vector3(18, -11, 0), new Vector3(9, -11, -15.6f), new Vector3(-18, -11, 0) };
+		Vector3[] holes = { new Vector3(0, -11, 18), new Vector3(18, -11, 0), new Vector3(-12.7f, -11, -12.7f), new Vector3(-18, -11, 0) };
 		for (int i = 0; i < 4; i++) Go("wrm" + (i + 1), holes[i].x, holes[i].y, holes[i].z);
 		Go("cutscenePos", 0, -11, 30);
 		Go("transformer", 0, 0, 0).AddComponent<transScript>();
@@ -341,7 +341,8 @@ static class Scenes
 		touch.shootButton = Gui("Shoot", mobile[1], 0, 0, 1, hud);
 		touch.pauseButton = Gui("Pause", mobile[2], 940, 684, 1, hud);
 		setup.buttons = new[] { touch.jumpButton.gameObject, touch.shootButton.gameObject };
-		setup.adjusters = new[] { Gui("jumpAdjuster", mobile[0], 0, 0, 4).gameObject, Gui("shootAdjuster", mobile[1], 0, 0, 4).gameObject };
+		// the desktop build has no mobile buttons, so no adjusters for them
+		setup.adjusters = setupScript.playMode == "mobile" ? new[] { Gui("jumpAdjuster", mobile[0], 0, 0, 4).gameObject, Gui("shootAdjuster", mobile[1], 0, 0, 4).gameObject } : new GameObject[0];
 
 		Text("message", 0.5f, 0.55f, "");
 		Text("subMessage", 0.5f, 0.45f, "");

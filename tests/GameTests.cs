@@ -118,7 +118,7 @@ public class GameTests
 	public void TheWormRisesHurtsSlamsSpawnsCreepersAndItsDeathCompletesTheGame()
 	{
 		string prefs = Game.Prefs("music=1", "wave=8", "dv=5,5,5,5,5,5", "pv=5,5,5");
-		using Game.Session game = new Game.Session("--seed 2 --prefs " + prefs);
+		using Game.Session game = new Game.Session("--seed 1 --prefs " + prefs);
 		string seen = game.Run("wait 13", "show", "wait 3.5", "touch 1 936 320");
 		seen += Game.Fight(game, o => o.Contains("level menu"), "wormSkin", new[] { "Creeper", "Spider" }, true);
 		Assert.Contains("text message: Shock Worm", seen);

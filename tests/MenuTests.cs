@@ -35,9 +35,12 @@ public class MenuTests
 	[Fact]
 	public void MusicButtonSwitchesTheMusicOffAndOn()
 	{
-		string o = Game.Play("", "wait 1", "click 130 50", "prefs", "click 130 50", "prefs");
+		string o = Game.Play("", "wait 1", "click 130 50", "show", "prefs", "click 130 50", "show", "prefs");
 		Assert.Contains("pref music=0", o);
 		Assert.Matches("pref music=0(.|\n)*pref music=1", o);
+		string[] screens = o.Split("pref music=0");
+		Assert.DoesNotContain("sound musicPlayer", screens[0]);
+		Assert.Contains("sound musicPlayer menuMusic", screens[1]);
 	}
 
 	[Fact]
@@ -56,6 +59,7 @@ public class MenuTests
 		Assert.Contains("pref dits=2500", o);
 		Assert.Contains("pref dv=1,0,0,0,0,0", o);
 		Assert.Contains("text credits: 2500", o);
+		Assert.Contains("gui damageSlot0 178 162 94 32 level1", o);
 		Assert.Contains("highscores showAch", o);
 	}
 
