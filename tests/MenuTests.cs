@@ -46,10 +46,14 @@ public class MenuTests
 	[Fact]
 	public void PlayLoadsTheGameTwoSecondsLaterAndMultiPrints()
 	{
-		string o = Game.Play("", "wait 1", "click 800 550", "click 500 550", "wait 1.5", "show", "wait 0.6");
+		// the shop opens by itself at 5 s; Play is clicked after that
+		string o = Game.Play("", "wait 6", "show", "click 800 550", "click 500 550", "wait 1.9", "show", "wait 0.2", "show");
+		string[] levels = o.Split("level start"), screens = levels[0].Split("gui fader");
 		Assert.Contains("multi pressed", o);
-		Assert.DoesNotContain("button weapon1", o);
-		Assert.Matches("gui fader(.|\n)*level start", o);
+		Assert.Equal(3, screens.Length);
+		Assert.Contains("button weapon1", screens[1]);
+		Assert.DoesNotContain("button weapon1", screens[2]);
+		Assert.Contains("gui fader", levels[1]);
 	}
 
 	[Fact]
