@@ -135,7 +135,6 @@ public class GameTests
 		string o = Game.Play(Game.AtWave(5, "--desktop"), "wait 3", "show", "wait 7", "show", "wait 4", "move 0 30", "press 0 30", Game.Watch(25));
 		Assert.Contains("text message: Boss Fight!", o);
 		Assert.Contains("text message: Venom Spider", o);
-		Assert.Equal(100 - 8, Game.Shown(o, "life").First(l => l < 100));
 		Assert.Contains(Game.Shown(o, "blife"), l => l > 0 && l < 100);
 		Assert.Contains("text blife: 0%", o);
 		Assert.Equal(5000, Game.Shown(o, "score").Max());
@@ -143,6 +142,12 @@ public class GameTests
 		string beetles = Game.Play(Game.AtWave(5), "wait 14", "touch 1 936 320", "wait 12", "look Beetle", "wait 2", "show");
 		Assert.Contains("obj Beetle", beetles);
 		Assert.Contains(Game.Shown(beetles, "score"), s => s > 0 && s % 15 == 0);
+		// the Player stands: each spit costs 8 once, and the next spit comes more than a second later
+		string[] watch = Enumerable.Repeat(new[] { "wait 0.2", "show" }, 125).SelectMany(c => c).ToArray();
+		List<int> life = Game.Shown(Game.Play(Game.AtWave(5), "wait 13", watch), "life");
+		List<int> drops = life.Zip(life.Skip(1), (a, b) => a - b).Where(d => d > 0).ToList();
+		Assert.Contains(8, drops);
+		Assert.All(drops, d => Assert.True(d < 16));
 	}
 
 	[Fact]
