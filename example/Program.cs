@@ -84,8 +84,9 @@ static class Program
 			AudioSource a = go.audio;
 			if (a != null && a.enabled && a.isPlaying && a.clip != null) Console.WriteLine("sound " + go.name + " " + a.clip.name + " " + a.volume.ToString("0.##", CultureInfo.InvariantCulture));
 			Camera c = go.camera;
+			if (c == null || !c.enabled) continue;
 			Vector3 p = go.transform.position;
-			if (c != null && c.enabled) Console.WriteLine("camera " + go.name + " " + F1(p.x) + " " + F1(p.y) + " " + F1(p.z) + " " + F1(c.fieldOfView));
+			Console.WriteLine("camera " + go.name + " " + F1(p.x) + " " + F1(p.y) + " " + F1(p.z) + " " + F1(c.fieldOfView));
 		}
 		foreach (KeyValuePair<Texture, Rect> b in GUI.drawn)
 			Console.WriteLine("button " + b.Key.name + " " + R(b.Value.x) + " " + R(Screen.height - b.Value.y - b.Value.height) + " " + R(b.Value.width) + " " + R(b.Value.height));

@@ -181,15 +181,15 @@ namespace UnityEngine
 		// Starts name; the others that play go on for fadeLength, then stop.
 		public void CrossFade(string name, float fadeLength)
 		{
+			AnimationState s = this[name];
 			List<AnimationState> fading = new List<AnimationState>();
-			foreach (AnimationState o in states.Values) if (o.playing) fading.Add(o);
+			if (fadeLength > 0) foreach (AnimationState o in states.Values) if (o.playing && o != s) fading.Add(o);
 			Play(name);
 			foreach (AnimationState o in fading)
-				if (o != this[name] && fadeLength > 0)
-				{
-					o.fade = o.fade > 0 ? Math.Min(o.fade, fadeLength) : fadeLength;
-					o.playing = true;
-				}
+			{
+				o.fade = o.fade > 0 ? Math.Min(o.fade, fadeLength) : fadeLength;
+				o.playing = true;
+			}
 		}
 		public void PlayQueued(string name, QueueMode mode) { this[name].time = 0; Play(name); }
 		public void Stop() { foreach (AnimationState s in states.Values) { s.playing = false; s.time = 0; } }

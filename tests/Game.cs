@@ -108,11 +108,22 @@ static class Game
 		return seen;
 	}
 
+	// A shown model of that name: its x and z are the groups 1 and 2.
+	static string Model(string name) { return "obj " + name + "[^ ]* (-?[0-9.]+) -?[0-9.]+ (-?[0-9.]+)"; }
+
 	// Where the first shown model of that name stands: x and z.
 	public static double[] Where(string output, string name)
 	{
-		Match m = Regex.Match(output, "obj " + name + "[^ ]* (-?[0-9.]+) -?[0-9.]+ (-?[0-9.]+)");
+		Match m = Regex.Match(output, Model(name));
 		return m.Success ? new[] { double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) } : null;
+	}
+
+	// "X Z" of each shown model of that name, in order.
+	public static List<string> Places(string output, string name)
+	{
+		List<string> all = new List<string>();
+		foreach (Match m in Regex.Matches(output, Model(name))) all.Add(m.Groups[1].Value + " " + m.Groups[2].Value);
+		return all;
 	}
 
 	// The screen once a second for so many seconds.

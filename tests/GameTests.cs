@@ -225,15 +225,10 @@ public class GameTests
 	{
 		string o = Game.Play(Game.AtWave(1), "wait 14", "look radarDot", "look Creeper", "wait 1", "look radarDot", "look Creeper");
 		// x and z of each shown model of that name, in order: the dots and the creepers both in the order of the enemy list
-		List<string> dots = Places(o, "radarDot"), creepers = Places(o, "Creeper");
+		List<string> dots = Game.Places(o, "radarDot"), creepers = Game.Places(o, "Creeper");
 		Assert.Equal(10, dots.Count);
 		Assert.Equal(creepers, dots);
 		Assert.NotEqual(dots.Take(5), dots.Skip(5));
-	}
-
-	static List<string> Places(string output, string name)
-	{
-		return System.Text.RegularExpressions.Regex.Matches(output, "obj " + name + "[^ ]* (-?[0-9.]+) -?[0-9.]+ (-?[0-9.]+)").Select(m => m.Groups[1].Value + " " + m.Groups[2].Value).ToList();
 	}
 
 	[Fact]
