@@ -50,7 +50,7 @@ public class bulletScript : MonoBehaviour {
 	}
 	public void OnCollisionEnter(Collision collision){
 		if(shooter==null)return;
-		if(playerSc.gunId==5){
+		if(playerSc!=null&&playerSc.gunId==5){
 			AudioSource.PlayClipAtPoint(explodeSound,transform.position);
 			exploClone=Instantiate(explo,transform.position,Quaternion.identity) as GameObject;
 			doDamage(transform.position);
@@ -59,18 +59,18 @@ public class bulletScript : MonoBehaviour {
 			
 			var a = new Array();
             a.push(shooter);
-			if(playerSc.gunId==5) damage = 25;
+			if(playerSc!=null&&playerSc.gunId==5) damage = 25;
 			a.push(damage);
 			collision.gameObject.SendMessage("hit",a);
 			
 			sparksClone=Instantiate(splat,transform.position,transform.rotation) as GameObject;
-			playerSc.hits+=1;
+			if(playerSc!=null)playerSc.hits+=1;
 		}
 		else{
 			hitScape();
 			sparksClone=Instantiate(sparks,transform.position,transform.rotation) as GameObject;
 			dustClone=Instantiate(dust,transform.position,transform.rotation) as GameObject;
-			playerSc.misses+=1;
+			if(playerSc!=null)playerSc.misses+=1;
 		}
 
 		Destroy(gameObject);

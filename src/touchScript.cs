@@ -240,7 +240,7 @@ public class touchScript : MonoBehaviour
 		rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 		
 		transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler(0, originalRotation + rotationX, 0),0.3F);	
-		cameraPivot.localRotation = Quaternion.Slerp (cameraPivot.localRotation, Quaternion.Euler(cameraPivot.localRotation.x - rotationY, 0, 0),0.35F);
+		cameraPivot.localRotation = Quaternion.Slerp (cameraPivot.localRotation, Quaternion.Euler(-rotationY, 0, 0),0.35F);
 		
 		// char movement
 		moveDirection = thisTransform.TransformDirection(new Vector3(leftFingerInput.x*0.5F,0, leftFingerInput.y));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Jobs 8 to 27 of the game scene, played through the example's scenes.
@@ -73,6 +74,8 @@ public class GameTests
 		Assert.Contains("obj Boar0 1.2 -11.8 0.4", seen);
 		Assert.Equal(new[] { 100, 80 }, Game.Shown(seen, "life").Take(2));
 		Assert.Contains(score.Zip(score.Skip(1), (a, b) => b - a), d => d >= 150);
+		// an enemy's hit turns the boar on it, and 10 s later back on the Player
+		Assert.DoesNotContain("at boarScript.Update", Game.Play(Game.AtWave(4), "wait 30"));
 	}
 
 	[Fact]
@@ -108,7 +111,8 @@ public class GameTests
 		o += Game.Fight(game, seen => seen.Contains("text message: Wave Complete"), "Creeper");
 		o += game.Run("lift 1") + game.Run(Game.Watch(35));
 		Assert.Contains("text message: Wave Complete", o);
-		Assert.Contains("text subMessage: Acurracy", o);
+		// hits of all shots fired, with both hits and misses
+		Assert.InRange(int.Parse(Regex.Match(o, "text subMessage: Acurracy (-?[0-9]+)%").Groups[1].Value), 1, 99);
 		Assert.Contains("text subMessage: Time Bonus +", o);
 		Assert.Contains("viewCamera loadAd", o);
 		Assert.Contains("text message: Wave 2", o);

@@ -417,7 +417,7 @@ public class wormScript : MonoBehaviour
 				gimpLife = 0;
 			health.text = RuntimeServices.op_Addition(gimpLife, "%");
 			StartCoroutine_Auto(flash());
-			if (life < 0)
+			if (life <= 0)
 			{
 				audio.PlayOneShot(sounds[4]);
 				playerGo.SendMessage("setScore", 1000);

@@ -78,7 +78,7 @@ public class sliderScript : MonoBehaviour
 	public void getStart() {
 		rect = sliderT.guiTexture.GetScreenRect();
 		float drag = PlayerPrefs.GetFloat("touch", touchSc.defDrag);
-		drag = drag * 2 * scaler - 10;
+		drag = drag * 2 * scaler;
 		float hh2 = 32 * scaler;
 		float posx = rect.x - hh2 + drag;
 		Rect asg = buttonT.pixelInset;

@@ -131,7 +131,7 @@ public class introScript : MonoBehaviour
 			showHelp = false;
 			helpScreen.active = showHelp;
 		}
-		if (helpBut.guiTexture.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0))
+		else if (helpBut.guiTexture.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0))
 		{
 			showHelp = !showHelp;
 			helpScreen.active = showHelp;

@@ -143,7 +143,7 @@ public class setupScript : UnityEngine.MonoBehaviour {
                 if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) pauseGame();
                 waveTime = waveTime + UnityEngine.Time.deltaTime;
             }
-            if (playMode == "desktop") if (isPaused || gameState == "gameOver" || gameState == "cutscene") {
+            if (playMode == "desktop") if (isPaused || gameState == "gameOver" || gameState.ToLower() == "cutscene") {
                 UnityEngine.Screen.showCursor = true;
                 UnityEngine.Screen.lockCursor = false;
             } else {
@@ -502,7 +502,7 @@ public class setupScript : UnityEngine.MonoBehaviour {
     }
     public virtual void showAccuracy() {
         float acc = 0;
-        if (playerSc.misses <= playerSc.hits) acc = playerSc.hits / playerSc.misses * 100; else acc = playerSc.misses / playerSc.hits * 100;
+        if (playerSc.hits + playerSc.misses > 0) acc = playerSc.hits / (playerSc.hits + playerSc.misses) * 100;
         submess.text = "Acurracy " + UnityEngine.Mathf.RoundToInt((float)acc) + "%";
         submess.enabled = true;
         Invoke("showTime", 2);
@@ -605,7 +605,7 @@ public class setupScript : UnityEngine.MonoBehaviour {
         mess.text = enemies.ToString();
     }
     public virtual System.Collections.IEnumerator showMessage(string txt) {
-        if (gameState == "cutscene") {
+        if (gameState.ToLower() == "cutscene") {
             var tmpy1 = 0.66f;
             var tPos1 = mess.transform.position;
             tPos1.y = tmpy1;

@@ -66,7 +66,7 @@ public class beetleScript : MonoBehaviour {
 	}
 
 	public virtual void OnCollisionStay(Collision colInfo) {
-		if ((this.gameObject==null) || (skinClone==null)) {return;}
+		if (dead || (this.gameObject==null) || (skinClone==null)) {return;}
 
 		if ((colInfo.collider.name == "Player") && (!(setupScript.gameState=="cutScene"))) {
 			dead = true;
@@ -74,7 +74,7 @@ public class beetleScript : MonoBehaviour {
 			op.push(this.gameObject);
 			op.push(1);
 			colInfo.collider.SendMessage("hit", op);
-			audio.PlayOneShot(sounds[1]);
+			AudioSource.PlayClipAtPoint(sounds[1], transform.position);
 			removeBeetle();
 		} else if (colInfo.collider.name == "part1:scape") {
 			ContactPoint c = colInfo.contacts[0];
@@ -96,9 +96,10 @@ public class beetleScript : MonoBehaviour {
 	}
 
 	public virtual void hit(UnityScript.Lang.Array opts) {
+		if (dead) {return;}
 		GameObject damager = (GameObject) opts[0];
 		int damage = System.Convert.ToInt32(opts[1]);
-		audio.PlayOneShot(sounds[1]);
+		AudioSource.PlayClipAtPoint(sounds[1], transform.position);
 		GameObject splatit = (GameObject)Instantiate(splat, this.transform.position, this.transform.rotation);
 		Destroy(skinClone);
 		Destroy(this.gameObject);

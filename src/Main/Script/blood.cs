@@ -40,7 +40,7 @@ public class bloodScript : MonoBehaviour{
 			}
 			if (player.life < 25) {
 				min = 0.26f - player.life * 0.01f;
-				by = min;
+				by = Mathf.Clamp(this.guiTexture.color.a, min, 1);
 				ne = this.guiTexture.color;
 				ne.a = by;
 				this.guiTexture.color = ne;

@@ -150,7 +150,7 @@ public class boarScript : MonoBehaviour {
 		if (targ != playerGo) {Invoke("leaveAlone", 10);}
 		life -= damage;
 		StartCoroutine(flash());
-   		if (life < 0) {
+   		if (life <= 0) {
 			audio.PlayOneShot(sounds[2]);
     		this.skinClone.animation.Play("boarDie");
     		StartCoroutine(died());
@@ -161,7 +161,7 @@ public class boarScript : MonoBehaviour {
 	}
    	
    	public virtual void leaveAlone () {
-   		targ = null;
+   		targ = playerGo;
    	}
 
    	public virtual void runSound() {

@@ -161,7 +161,7 @@ public class spiderScript : MonoBehaviour
 			return;
 		life -= Boo.Lang.Runtime.RuntimeServices.UnboxInt32(opts[1]);
 		StartCoroutine(flash());
-		if (life < 0)
+		if (life <= 0)
 		{
 			audio.PlayOneShot(sounds[3]);
 			skinClone.animation.CrossFade("spiderDie", 0.25f);

@@ -593,7 +593,7 @@ public class creeperScript : MonoBehaviour
 		InvokeRepeating("leaveAttack", 4, 2);
 		life -= damage;
 		StartCoroutine(flash());
-		if (life < 0)
+		if (life <= 0)
 		{
 			int scoreInt;
 			if (evolved)

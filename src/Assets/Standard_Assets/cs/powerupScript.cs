@@ -111,10 +111,10 @@ public partial class powerupScript : MonoBehaviour {
 	}
 
 	public void endPup () {
-		playerGo.SendMessage("hidePup");
 		if (player.shield || player.damage){
 			audio.PlayOneShot (sounds[0]);
 		}
+		playerGo.SendMessage("hidePup");
 	}
 
 

@@ -13,6 +13,7 @@ public class rockShotScript : MonoBehaviour {
 	private Vector3 fwd;
 	private float life = 5;
 	private GameObject dustClone;
+	private bool hitPlayer;
 
 	public void Start () {
 		Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Spew"), LayerMask.NameToLayer("cpuProxy"), true);
@@ -30,7 +31,8 @@ public class rockShotScript : MonoBehaviour {
 	public void OnCollisionEnter (Collision collision) {
 		if (shooter == null) return;
 		Vector3 hitLoc;
-		if (collision.gameObject.tag == "Player"){
+		if (collision.gameObject.tag == "Player" && !hitPlayer){
+			hitPlayer = true;
 			var args = new UnityScript.Lang.Array();
 			args.push(gameObject);
 			args.push(damage);

@@ -172,8 +172,8 @@ public class bossScript : UnityEngine.MonoBehaviour
 			if (this.transform.position.y <= 10f)
 			{
 				UnityEngine.RaycastHit wallHit = default(UnityEngine.RaycastHit);
-				UnityEngine.Physics.Raycast(this.transform.position, forward, out wallHit, 100f);
-				if (wallHit.distance < 3f)
+				bool wallAhead = UnityEngine.Physics.Raycast(this.transform.position, forward, out wallHit, 100f);
+				if (wallAhead && wallHit.distance < 3f)
 				{
 					if (wallHit.point.y + 3 > this.transform.position.y)
 					{
@@ -270,7 +270,7 @@ public class bossScript : UnityEngine.MonoBehaviour
 		}
 		this.health.text = RuntimeServices.op_Addition(percent, "%");
 		this.StartCoroutine_Auto(this.flash());
-		if (this.life >= 0)
+		if (this.life > 0)
 		{
 			this.audio.PlayOneShot(this.sounds[2]);
 		}

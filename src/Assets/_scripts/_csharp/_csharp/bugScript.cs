@@ -255,7 +255,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 		this.life -= dmg;
 		this.StartCoroutine_Auto(this.flash());
 		this.skinClone.animation.Play("bugHit");
-		if (this.life < 0)
+		if (this.life <= 0)
 		{
 			this.audio.PlayOneShot(this.sounds[4]);
 			this.splatter = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.splat, this.transform.position, this.transform.rotation));

@@ -184,6 +184,8 @@ public class shopScript : MonoBehaviour
 			music.audio.volume = 0.4f;
 			if (creds < cost)
 				textAlpha(message, shopOpen);
+			else
+				textAlpha(message, false);
 		} else
 			textAlpha(message, false);
 	}
