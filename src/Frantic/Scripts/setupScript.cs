@@ -84,8 +84,7 @@ public class setupScript : UnityEngine.MonoBehaviour {
         ammoVals = this.getVals(UnityEngine.PlayerPrefs.GetString("av"));
         dmgVals = this.getVals(UnityEngine.PlayerPrefs.GetString("dv"));
         pupVals = this.getVals(UnityEngine.PlayerPrefs.GetString("pv"));
-        float drag = 0;
-        drag = UnityEngine.PlayerPrefs.GetFloat("drag");
+        float drag = UnityEngine.PlayerPrefs.GetFloat("drag");
         if (drag == 0) drag = 30;
         UnityEngine.PlayerPrefs.SetFloat("drag", drag);
         if (playMode != "mobile") removeMobile(); else {
@@ -154,29 +153,27 @@ public class setupScript : UnityEngine.MonoBehaviour {
             if (gameState == "waiting") showEnemies(false);
             if (gameState == "gameOver") continueText.guiText.enabled = true; else continueText.guiText.enabled = false;
             if (isPaused) {
-                for (var morla = 0; morla < adjusters.Length; morla++) {
-                    if (adjusters[morla].guiTexture.GetScreenRect().Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButton(0)) {
-                        float tx = UnityEngine.Input.mousePosition.x - adjusters[morla].guiTexture.pixelInset.width / 2;
-                        float sxMin = UnityEngine.Screen.width / 2 + adjusters[morla].guiTexture.pixelInset.width;
-                        float sxMax = UnityEngine.Screen.width - adjusters[morla].guiTexture.pixelInset.width;
-                        float ty = UnityEngine.Input.mousePosition.y - adjusters[morla].guiTexture.pixelInset.height / 2;
-                        float syMax = UnityEngine.Screen.height - adjusters[morla].guiTexture.pixelInset.height * 2;
-                        float syMin = adjusters[morla].guiTexture.pixelInset.height - adjusters[morla].guiTexture.pixelInset.height;
+                for (var i = 0; i < adjusters.Length; i++) {
+                    if (adjusters[i].guiTexture.GetScreenRect().Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButton(0)) {
+                        float tx = UnityEngine.Input.mousePosition.x - adjusters[i].guiTexture.pixelInset.width / 2;
+                        float sxMin = UnityEngine.Screen.width / 2 + adjusters[i].guiTexture.pixelInset.width;
+                        float sxMax = UnityEngine.Screen.width - adjusters[i].guiTexture.pixelInset.width;
+                        float ty = UnityEngine.Input.mousePosition.y - adjusters[i].guiTexture.pixelInset.height / 2;
+                        float syMax = UnityEngine.Screen.height - adjusters[i].guiTexture.pixelInset.height * 2;
+                        float syMin = adjusters[i].guiTexture.pixelInset.height - adjusters[i].guiTexture.pixelInset.height;
                         if (tx > sxMin && tx < sxMax) {
-                            var temp = tx;
-                            var xRect = adjusters[morla].guiTexture.pixelInset;
-                            xRect.x = temp;
-                            adjusters[morla].guiTexture.pixelInset = xRect;
-                            if (morla == 0) UnityEngine.PlayerPrefs.SetInt("jbx", (int)tx);
-                            if (morla == 1) UnityEngine.PlayerPrefs.SetInt("sbx", (int)tx);
+                            var xRect = adjusters[i].guiTexture.pixelInset;
+                            xRect.x = tx;
+                            adjusters[i].guiTexture.pixelInset = xRect;
+                            if (i == 0) UnityEngine.PlayerPrefs.SetInt("jbx", (int)tx);
+                            if (i == 1) UnityEngine.PlayerPrefs.SetInt("sbx", (int)tx);
                         }
                         if (ty > syMin && ty < syMax) {
-                            var tmpty = ty;
-                            var yRect = adjusters[morla].guiTexture.pixelInset;
-                            yRect.y = tmpty;
-                            adjusters[morla].guiTexture.pixelInset = yRect;
-                            if (morla == 0) UnityEngine.PlayerPrefs.SetInt("jby", (int)ty);
-                            if (morla == 1) UnityEngine.PlayerPrefs.SetInt("sby", (int)ty);
+                            var yRect = adjusters[i].guiTexture.pixelInset;
+                            yRect.y = ty;
+                            adjusters[i].guiTexture.pixelInset = yRect;
+                            if (i == 0) UnityEngine.PlayerPrefs.SetInt("jby", (int)ty);
+                            if (i == 1) UnityEngine.PlayerPrefs.SetInt("sby", (int)ty);
                         }
                         break;
                     }
@@ -221,13 +218,12 @@ public class setupScript : UnityEngine.MonoBehaviour {
         } else continueCounter--;
     }
     public virtual void showMenu(bool opt) {
-        for (var morla = 0; morla < menu.Length; morla++) menu[morla].guiTexture.enabled = opt;
+        for (var i = 0; i < menu.Length; i++) menu[i].guiTexture.enabled = opt;
         if (opt) {
             musicPlayer.audio.Pause();
             var fader = (UnityEngine.GUITexture)(faderGo.GetComponent(typeof(UnityEngine.GUITexture)));
-            float tmp = 0.3f;
             var tmpCol = fader.color;
-            tmpCol.a = tmp;
+            tmpCol.a = 0.3f;
             fader.color = tmpCol;
             gameState = "gamePaused";
         } else {
@@ -239,29 +235,25 @@ public class setupScript : UnityEngine.MonoBehaviour {
         showAdjusters(opt);
     }
     public virtual void showAdjusters(bool opt) {
-        var morla = 0;
-        for (morla = 0; morla < adjusters.Length; morla++) adjusters[morla].guiTexture.enabled = opt;
+        var i = 0;
+        for (i = 0; i < adjusters.Length; i++) adjusters[i].guiTexture.enabled = opt;
         if (opt) {
-            for (morla = 0; morla < adjusters.Length; morla++) {
-                var tx = buttons[morla].guiTexture.pixelInset.x;
-                var xTemp = adjusters[morla].guiTexture.pixelInset;
-                xTemp.x = tx;
-                adjusters[morla].guiTexture.pixelInset = xTemp;
-                var ty = buttons[morla].guiTexture.pixelInset.y;
-                var yTemp = adjusters[morla].guiTexture.pixelInset;
-                yTemp.y = ty;
-                adjusters[morla].guiTexture.pixelInset = yTemp;
+            for (i = 0; i < adjusters.Length; i++) {
+                var xTemp = adjusters[i].guiTexture.pixelInset;
+                xTemp.x = buttons[i].guiTexture.pixelInset.x;
+                adjusters[i].guiTexture.pixelInset = xTemp;
+                var yTemp = adjusters[i].guiTexture.pixelInset;
+                yTemp.y = buttons[i].guiTexture.pixelInset.y;
+                adjusters[i].guiTexture.pixelInset = yTemp;
             }
         } else {
-            for (morla = 0; morla < adjusters.Length; morla++) {
-                var tx = adjusters[morla].guiTexture.pixelInset.x;
-                var xTemp = buttons[morla].guiTexture.pixelInset;
-                xTemp.x = tx;
-                buttons[morla].guiTexture.pixelInset = xTemp;
-                var ty = adjusters[morla].guiTexture.pixelInset.y;
-                var yTemp = buttons[morla].guiTexture.pixelInset;
-                yTemp.y = ty;
-                buttons[morla].guiTexture.pixelInset = yTemp;
+            for (i = 0; i < adjusters.Length; i++) {
+                var xTemp = buttons[i].guiTexture.pixelInset;
+                xTemp.x = adjusters[i].guiTexture.pixelInset.x;
+                buttons[i].guiTexture.pixelInset = xTemp;
+                var yTemp = buttons[i].guiTexture.pixelInset;
+                yTemp.y = adjusters[i].guiTexture.pixelInset.y;
+                buttons[i].guiTexture.pixelInset = yTemp;
             }
         }
     }
@@ -269,37 +261,33 @@ public class setupScript : UnityEngine.MonoBehaviour {
         var bx = UnityEngine.PlayerPrefs.GetInt("sbx", 0);
         if (bx == 0) return;
         var by = UnityEngine.PlayerPrefs.GetInt("sby", 0);
-        var tmpx = bx;
-        var yTempx = buttons[1].guiTexture.pixelInset;
-        yTempx.x = tmpx;
-        buttons[1].guiTexture.pixelInset = yTempx;
-        var tmpy = by;
-        var xTempy = buttons[1].guiTexture.pixelInset;
-        xTempy.y = tmpy;
-        buttons[1].guiTexture.pixelInset = xTempy;
+        var xTemp = buttons[1].guiTexture.pixelInset;
+        xTemp.x = bx;
+        buttons[1].guiTexture.pixelInset = xTemp;
+        var yTemp = buttons[1].guiTexture.pixelInset;
+        yTemp.y = by;
+        buttons[1].guiTexture.pixelInset = yTemp;
         bx = UnityEngine.PlayerPrefs.GetInt("jbx", 0);
         by = UnityEngine.PlayerPrefs.GetInt("jby", 0);
-        var tx = bx;
-        var yTemp = buttons[0].guiTexture.pixelInset;
-        yTemp.x = tx;
-        buttons[0].guiTexture.pixelInset = yTemp;
-        var ty = by;
-        var xTemp = buttons[0].guiTexture.pixelInset;
-        xTemp.y = ty;
+        xTemp = buttons[0].guiTexture.pixelInset;
+        xTemp.x = bx;
         buttons[0].guiTexture.pixelInset = xTemp;
+        yTemp = buttons[0].guiTexture.pixelInset;
+        yTemp.y = by;
+        buttons[0].guiTexture.pixelInset = yTemp;
     }
     public virtual void nextWave() {
         if (wave == 5 || wave == 8) {
-            UnityEngine.GameObject tmp = null;
+            UnityEngine.GameObject bossGo = null;
             if (wave == 5) {
                 Invoke("bossStart", 2);
-                tmp = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(boss, this.transform.position, this.transform.rotation));
-                tmp.name = "bossPrefab";
+                bossGo = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(boss, this.transform.position, this.transform.rotation));
+                bossGo.name = "bossPrefab";
             }
             if (wave == 8) {
                 Invoke("boss2Start", 2);
-                tmp = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(boss2, this.transform.position, this.transform.rotation));
-                tmp.name = "bossPrefab";
+                bossGo = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(boss2, this.transform.position, this.transform.rotation));
+                bossGo.name = "bossPrefab";
             }
         } else {
             StartCoroutine(showMessage("Wave " + wave));
@@ -365,15 +353,13 @@ public class setupScript : UnityEngine.MonoBehaviour {
         mess.text = string.Empty;
         this.audio.PlayOneShot(sounds[17]);
         UnityEngine.GameObject go = UnityEngine.GameObject.Find("bs");
-        var tmp = new UnityScript.Lang.Array();
-        float ry = go.transform.position.y - 4.5f;
-        UnityEngine.Vector3 rotV = go.transform.position;
-        rotV.y = ry;
-        go.transform.position = rotV;
+        UnityEngine.Vector3 pos = go.transform.position;
+        pos.y = go.transform.position.y - 4.5f;
+        go.transform.position = pos;
         enemyModel = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(bossSkin, go.transform.position, go.transform.rotation));
-        tmp = ((UnityScript.Lang.Array)(((UnityEngine.SkinnedMeshRenderer)enemyModel.GetComponentInChildren(typeof(UnityEngine.SkinnedMeshRenderer))).materials));
-        tmp[0] = bossMaterial;
-        ((UnityEngine.SkinnedMeshRenderer)enemyModel.GetComponentInChildren(typeof(UnityEngine.SkinnedMeshRenderer))).materials = ((UnityEngine.Material[])(tmp.ToBuiltin(typeof(UnityEngine.Material))));
+        UnityScript.Lang.Array mats = ((UnityEngine.SkinnedMeshRenderer)enemyModel.GetComponentInChildren(typeof(UnityEngine.SkinnedMeshRenderer))).materials;
+        mats[0] = bossMaterial;
+        ((UnityEngine.SkinnedMeshRenderer)enemyModel.GetComponentInChildren(typeof(UnityEngine.SkinnedMeshRenderer))).materials = ((UnityEngine.Material[])(mats.ToBuiltin(typeof(UnityEngine.Material))));
         cameras[1].animation.Play("bossIntro2");
         enemyModel.animation.Play("spiderSpew");
         enemyModel.animation["spiderSpew"].speed = 0.5f;
@@ -503,20 +489,19 @@ public class setupScript : UnityEngine.MonoBehaviour {
     public virtual void showAccuracy() {
         float acc = 0;
         if (playerSc.hits + playerSc.misses > 0) acc = playerSc.hits / (playerSc.hits + playerSc.misses) * 100;
-        submess.text = "Acurracy " + UnityEngine.Mathf.RoundToInt((float)acc) + "%";
+        submess.text = "Acurracy " + UnityEngine.Mathf.RoundToInt(acc) + "%";
         submess.enabled = true;
         Invoke("showTime", 2);
-        playerGo.SendMessage("setScore", UnityEngine.Mathf.RoundToInt((float)acc) * 10);
+        playerGo.SendMessage("setScore", UnityEngine.Mathf.RoundToInt(acc) * 10);
         this.audio.PlayOneShot(sounds[14]);
         playerSc.hits = 0;
         playerSc.misses = 0;
     }
     public virtual void showTime() {
-        int temp = 0;
-        temp = waveTimeBonus - UnityEngine.Mathf.RoundToInt(waveTime);
-        if (temp > 0) {
-            submess.text = "Time Bonus +" + (temp * 10);
-            playerGo.SendMessage("setScore", temp * 10);
+        int bonus = waveTimeBonus - UnityEngine.Mathf.RoundToInt(waveTime);
+        if (bonus > 0) {
+            submess.text = "Time Bonus +" + (bonus * 10);
+            playerGo.SendMessage("setScore", bonus * 10);
         } else submess.text = "No Time Bonus";
         this.audio.PlayOneShot(sounds[14]);
         Invoke("hideSubmess", 2);
@@ -537,17 +522,16 @@ public class setupScript : UnityEngine.MonoBehaviour {
     }
     public virtual void removeEnemyList() {
         foreach (UnityEngine.GameObject enemy in enemyList) {
-            var temp = enemy.name;
-            if (temp == "creeperPrefab") {
+            if (enemy.name == "creeperPrefab") {
                 var creeper = (creeperScript)(enemy.GetComponent(typeof(creeperScript)));
                 UnityEngine.Object.Destroy(creeper.skinClone);
-            } else if (temp == "bugPrefab") {
+            } else if (enemy.name == "bugPrefab") {
                 var bug = (bugScript)(enemy.GetComponent(typeof(bugScript)));
                 UnityEngine.Object.Destroy(bug.skinClone);
-            } else if (temp == "boarPrefab") {
+            } else if (enemy.name == "boarPrefab") {
                 var boar = (boarScript)(enemy.GetComponent(typeof(boarScript)));
                 UnityEngine.Object.Destroy(boar.skinClone);
-            } else if (temp == "spiderPrefab") {
+            } else if (enemy.name == "spiderPrefab") {
                 var spider = (spiderScript)(enemy.GetComponent(typeof(spiderScript)));
                 UnityEngine.Object.Destroy(spider.skinClone);
             }
@@ -557,15 +541,15 @@ public class setupScript : UnityEngine.MonoBehaviour {
         UnityEngine.MonoBehaviour.print("Enemylist created");
     }
     public virtual void spawnCreeper() {
-        var morla = 0;
+        var pos = 0;
         creeperPos = 1;
         creeperPosMax = 0;
-        for (morla = 1; morla < 6; morla++) {
+        for (pos = 1; pos < 6; pos++) {
             var creeper = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(enemyPrefabs[0], this.transform.position, this.transform.rotation));
             creeper.name = "creeperPrefab";
             var cscript = (creeperScript)(creeper.GetComponent(typeof(creeperScript)));
-            cscript.startPos = morla;
-            if (morla % 2 != 0) cscript.dir = cscript.dir * -1;
+            cscript.startPos = pos;
+            if (pos % 2 != 0) cscript.dir = cscript.dir * -1;
             if (wave == 6) cscript.evolving = true;
             if (wave > 6) cscript.evolved = true;
             creeperPosMax++;
@@ -573,22 +557,22 @@ public class setupScript : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void spawnBug() {
-        var morla = 0;
-        for (morla = 1; morla < 4; morla++) {
+        var pos = 0;
+        for (pos = 1; pos < 4; pos++) {
             var bug = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(enemyPrefabs[1], this.transform.position, this.transform.rotation));
             bug.name = "bugPrefab";
             var bugscript = (bugScript)(bug.GetComponent(typeof(bugScript)));
-            bugscript.startPos = morla;
+            bugscript.startPos = pos;
             enemyList.Add(bug);
         }
     }
     public virtual void spawnSpider() {
-        var morla = 0;
-        for (morla = 1; morla < 3; morla++) {
+        var pos = 0;
+        for (pos = 1; pos < 3; pos++) {
             var spider = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(enemyPrefabs[3], this.transform.position, this.transform.rotation));
             spider.name = "spiderPrefab";
             var spiderscript = (spiderScript)(spider.GetComponent(typeof(spiderScript)));
-            spiderscript.startPos = morla;
+            spiderscript.startPos = pos;
             enemyList.Add(spider);
         }
     }
@@ -601,19 +585,17 @@ public class setupScript : UnityEngine.MonoBehaviour {
         StartCoroutine(showNewEnemy());
     }
     public virtual void updateKillCounter() {
-        var mess = UnityEngine.GameObject.Find("enemyCount").guiText;
-        mess.text = enemies.ToString();
+        var counter = UnityEngine.GameObject.Find("enemyCount").guiText;
+        counter.text = enemies.ToString();
     }
     public virtual System.Collections.IEnumerator showMessage(string txt) {
         if (gameState.ToLower() == "cutscene") {
-            var tmpy1 = 0.66f;
             var tPos1 = mess.transform.position;
-            tPos1.y = tmpy1;
+            tPos1.y = 0.66f;
             mess.transform.position = tPos1;
         } else {
-            var tmpy = 0.55f;
             var tPos = mess.transform.position;
-            tPos.y = tmpy;
+            tPos.y = 0.55f;
             mess.transform.position = tPos;
         }
         messSliders[0].animation.Rewind("slideLeft");
@@ -628,8 +610,8 @@ public class setupScript : UnityEngine.MonoBehaviour {
     }
     public virtual System.Collections.IEnumerator showNewEnemy() {
         if (wave == 1) {
-            var restart = (playerScript)(playerGo.GetComponent(typeof(playerScript)));
-            restart.life = 100;
+            var player = (playerScript)(playerGo.GetComponent(typeof(playerScript)));
+            player.life = 100;
         }
         hideHud();
         fading = 1;
@@ -645,18 +627,18 @@ public class setupScript : UnityEngine.MonoBehaviour {
         shad.transform.localScale = new UnityEngine.Vector3(2, 2, 1);
         shad.transform.Translate(0, 0.2f, 0);
         shad.transform.parent = enemyModel.transform;
-        var morla = enemyNames[enemyNamesCtr];
-        if (morla == "Creeper") enemyModel.transform.Translate(new UnityEngine.Vector3(0, -0.65f, 0)); else if (morla == "Bug") {
+        var enemyName = enemyNames[enemyNamesCtr];
+        if (enemyName == "Creeper") enemyModel.transform.Translate(new UnityEngine.Vector3(0, -0.65f, 0)); else if (enemyName == "Bug") {
             helpCtr = 1;
             enemyModel.transform.Translate(new UnityEngine.Vector3(0, 0.5f, 0));
-        } else if (morla == "Boar") {
+        } else if (enemyName == "Boar") {
             helpCtr = 2;
             enemyModel.transform.Translate(new UnityEngine.Vector3(0, -0.7f, 0));
             enemyModel.animation["boarIdle"].speed = 0.25f;
-        } else if (morla == "Creeper Evolved") {
+        } else if (enemyName == "Creeper Evolved") {
             helpCtr = 4;
             enemyModel.transform.Translate(new UnityEngine.Vector3(0, -0.65f, 0));
-        } else if (morla == "Spider") {
+        } else if (enemyName == "Spider") {
             helpCtr = 5;
             enemyModel.transform.Translate(new UnityEngine.Vector3(0, -0.8f, 0));
             enemyModel.animation["spiderSpew"].speed = 0.5f;
@@ -703,35 +685,34 @@ public class setupScript : UnityEngine.MonoBehaviour {
         showHud();
     }
     public virtual int getEnemyCount() {
-        var morla = 0;
+        var count = 0;
         foreach (UnityEngine.GameObject enemy in enemyList) {
             if (enemy != null) {
-                var temp = enemy.name;
-                if (temp == "creeperPrefab") {
+                if (enemy.name == "creeperPrefab") {
                     ((creeperScript)(enemy.GetComponent(typeof(creeperScript)))).Monster.getRespawns();
-                    morla = morla + ((creeperScript)(enemy.GetComponent(typeof(creeperScript)))).Monster.respawns;
-                } else if (temp == "bugPrefab") {
+                    count = count + ((creeperScript)(enemy.GetComponent(typeof(creeperScript)))).Monster.respawns;
+                } else if (enemy.name == "bugPrefab") {
                     ((bugScript)(enemy.GetComponent(typeof(bugScript)))).Monster.getRespawns();
-                    morla = morla + ((bugScript)(enemy.GetComponent(typeof(bugScript)))).Monster.respawns;
-                } else if (temp == "boarPrefab") {
+                    count = count + ((bugScript)(enemy.GetComponent(typeof(bugScript)))).Monster.respawns;
+                } else if (enemy.name == "boarPrefab") {
                     ((boarScript)(enemy.GetComponent(typeof(boarScript)))).Monster.getRespawns();
-                    morla = morla + ((boarScript)(enemy.GetComponent(typeof(boarScript)))).Monster.respawns;
-                } else if (temp == "spiderPrefab") {
+                    count = count + ((boarScript)(enemy.GetComponent(typeof(boarScript)))).Monster.respawns;
+                } else if (enemy.name == "spiderPrefab") {
                     ((spiderScript)(enemy.GetComponent(typeof(spiderScript)))).Monster.respawns = 3;
-                    morla = morla + ((spiderScript)(enemy.GetComponent(typeof(spiderScript)))).Monster.respawns;
+                    count = count + ((spiderScript)(enemy.GetComponent(typeof(spiderScript)))).Monster.respawns;
                 }
             }
         }
-        return morla;
+        return count;
     }
     public virtual void hideHud() {
         var hud = UnityEngine.GameObject.FindGameObjectsWithTag("hud");
         foreach (var go in hud) {
-            var morla = 0;
+            var i = 0;
             var guiT = go.GetComponentsInChildren(typeof(UnityEngine.GUITexture));
-            for (morla = 0; morla < guiT.Length; morla++) ((UnityEngine.GUITexture)guiT[morla]).enabled = false;
+            for (i = 0; i < guiT.Length; i++) ((UnityEngine.GUITexture)guiT[i]).enabled = false;
             var guiTxt = go.GetComponentsInChildren(typeof(UnityEngine.GUIText));
-            for (morla = 0; morla < guiTxt.Length; morla++) ((UnityEngine.GUIText)guiTxt[morla]).enabled = false;
+            for (i = 0; i < guiTxt.Length; i++) ((UnityEngine.GUIText)guiTxt[i]).enabled = false;
         }
         var radarGo = UnityEngine.GameObject.Find("radarCam");
         var radarCam = (UnityEngine.Camera)(radarGo.GetComponent(typeof(UnityEngine.Camera)));
@@ -741,16 +722,16 @@ public class setupScript : UnityEngine.MonoBehaviour {
         var hud = UnityEngine.GameObject.FindGameObjectsWithTag("hud");
         foreach (var go in hud) {
             UnityEngine.MonoBehaviour.print(go);
-            var morla = 0;
+            var i = 0;
             var guiT = go.GetComponentsInChildren(typeof(UnityEngine.GUITexture));
-            for (morla = 0; morla < guiT.Length; morla++) ((UnityEngine.GUITexture)guiT[morla]).enabled = enabled;
+            for (i = 0; i < guiT.Length; i++) ((UnityEngine.GUITexture)guiT[i]).enabled = enabled;
             var guiTxt = go.GetComponentsInChildren(typeof(UnityEngine.GUIText));
-            for (morla = 0; morla < guiTxt.Length; morla++) ((UnityEngine.GUIText)guiTxt[morla]).enabled = true;
-            for (morla = 0; morla < guiT.Length; morla++) if (((UnityEngine.GUITexture)guiT[morla]).name == "boss") ((UnityEngine.GUITexture)guiT[morla]).enabled = false;
-            for (morla = 0; morla < guiTxt.Length; morla++) if (((UnityEngine.GUIText)guiTxt[morla]).name == "blife") ((UnityEngine.GUIText)guiTxt[morla]).enabled = false;
+            for (i = 0; i < guiTxt.Length; i++) ((UnityEngine.GUIText)guiTxt[i]).enabled = true;
+            for (i = 0; i < guiT.Length; i++) if (((UnityEngine.GUITexture)guiT[i]).name == "boss") ((UnityEngine.GUITexture)guiT[i]).enabled = false;
+            for (i = 0; i < guiTxt.Length; i++) if (((UnityEngine.GUIText)guiTxt[i]).name == "blife") ((UnityEngine.GUIText)guiTxt[i]).enabled = false;
             if (wave == 5 || wave == 8) {
-                for (morla = 0; morla < guiT.Length; morla++) if (((UnityEngine.GUITexture)guiT[morla]).name == "boss") ((UnityEngine.GUITexture)guiT[morla]).enabled = true;
-                for (morla = 0; morla < guiTxt.Length; morla++) if (((UnityEngine.GUIText)guiTxt[morla]).name == "blife") ((UnityEngine.GUIText)guiTxt[morla]).enabled = true;
+                for (i = 0; i < guiT.Length; i++) if (((UnityEngine.GUITexture)guiT[i]).name == "boss") ((UnityEngine.GUITexture)guiT[i]).enabled = true;
+                for (i = 0; i < guiTxt.Length; i++) if (((UnityEngine.GUIText)guiTxt[i]).name == "blife") ((UnityEngine.GUIText)guiTxt[i]).enabled = true;
             }
         }
         var radarGo = UnityEngine.GameObject.Find("radarCam");
@@ -758,9 +739,9 @@ public class setupScript : UnityEngine.MonoBehaviour {
         radarCam.enabled = true;
     }
     public virtual void showEnemies(bool opt) {
-        foreach (UnityEngine.GameObject enemies in enemyList) {
-            if (enemies != null) {
-                enemies.SendMessage("showSkin", opt);
+        foreach (UnityEngine.GameObject enemy in enemyList) {
+            if (enemy != null) {
+                enemy.SendMessage("showSkin", opt);
             }
         }
     }
@@ -783,15 +764,15 @@ public class setupScript : UnityEngine.MonoBehaviour {
     }
     public virtual bool isMusic() {
         var go = UnityEngine.GameObject.Find("musicButton");
-        var musmButton = (musicMenuButton)(go.GetComponent(typeof(musicMenuButton)));
-        return musmButton.musicPlaying;
+        var musicButton = (musicMenuButton)(go.GetComponent(typeof(musicMenuButton)));
+        return musicButton.musicPlaying;
     }
     public virtual UnityScript.Lang.Array getVals(string lst) {
-        string[] tmp = lst.Split(","[0]);
+        string[] values = lst.Split(","[0]);
         UnityScript.Lang.Array ret = new UnityScript.Lang.Array();
-        for (var index = 0; index < tmp.Length; ++index) {
-            var i = tmp[index];
-            ret.Push(UnityScript.Lang.UnityBuiltins.parseInt(i));
+        for (var index = 0; index < values.Length; ++index) {
+            var value = values[index];
+            ret.Push(UnityScript.Lang.UnityBuiltins.parseInt(value));
         }
         return ret;
     }
