@@ -69,63 +69,53 @@ public class shopScript : MonoBehaviour
 		scaler = 1.0f * Screen.width / guiTexture.texture.width;
 
 		//Set width to the screen width
-		int awidth = Screen.width;
-		float ascale;
-		Rect at = guiTexture.pixelInset;
-		at.width = awidth;
-		guiTexture.pixelInset = at;
+		Rect inset = guiTexture.pixelInset;
+		inset.width = Screen.width;
+		guiTexture.pixelInset = inset;
 
 		//Scale the texture
-		ascale = guiTexture.texture.height * scaler;
-		Rect aheight = guiTexture.pixelInset;
-		aheight.height = ascale;
-		guiTexture.pixelInset = aheight;
+		inset = guiTexture.pixelInset;
+		inset.height = guiTexture.texture.height * scaler;
+		guiTexture.pixelInset = inset;
 
 		//Set x position
-		int ax = 0;
-		Rect ay = guiTexture.pixelInset;
-		ay.x = ax;
-		guiTexture.pixelInset = ay;
+		inset = guiTexture.pixelInset;
+		inset.x = 0;
+		guiTexture.pixelInset = inset;
 
 		shopPos = Screen.height / 2 - (guiTexture.pixelInset.height - 80 * scaler);
 
-		float ab = shopPos;
-		Rect ac = guiTexture.pixelInset;
-		ac.y = ab;
-		guiTexture.pixelInset = ac;
+		inset = guiTexture.pixelInset;
+		inset.y = shopPos;
+		guiTexture.pixelInset = inset;
 
-		int cc = 0;
-		Color cd = guiTexture.color;
-		cd.a = cc;
+		Color color = guiTexture.color;
+		color.a = 0;
 
-		guiTexture.color = cd;
+		guiTexture.color = color;
 
 		credits.guiText.text = creds.ToString();
-		float am = 10 * scaler;
-		Vector2 an = credits.guiText.pixelOffset;
-		an.x = am;
+		Vector2 offset = credits.guiText.pixelOffset;
+		offset.x = 10 * scaler;
 
-		credits.guiText.pixelOffset = an;
+		credits.guiText.pixelOffset = offset;
 
-		float cj = shopPos + 100 * scaler;
-		Vector2 ck = credits.guiText.pixelOffset;
-		ck.y = cj;
+		offset = credits.guiText.pixelOffset;
+		offset.y = shopPos + 100 * scaler;
 
-		credits.guiText.pixelOffset = ck;
+		credits.guiText.pixelOffset = offset;
 		credits.guiText.fontSize = (int)(50 * scaler);
 		textAlpha(credits, shopOpen);
 
-		int cp = Screen.width / 2;
-		Vector2 cq = message.guiText.pixelOffset;
-		cq.x = cp;
+		offset = message.guiText.pixelOffset;
+		offset.x = Screen.width / 2;
 
-		message.guiText.pixelOffset = cq;
+		message.guiText.pixelOffset = offset;
 
-		float cl = shopPos + 90 * scaler;
-		Vector2 cm = message.guiText.pixelOffset;
-		cm.y = cl;
+		offset = message.guiText.pixelOffset;
+		offset.y = shopPos + 90 * scaler;
 
-		message.guiText.pixelOffset = cm;
+		message.guiText.pixelOffset = offset;
 		message.guiText.fontSize = (int)(38 * scaler);
 
 		textAlpha(message, shopOpen);
@@ -134,33 +124,29 @@ public class shopScript : MonoBehaviour
 		gap -= 6 * items[1].width;
 		gap /= 7;
 		for (int a = 0; a < 6; a++) {
-			GameObject b = new GameObject("ammoSlot" + a);
-			b.transform.parent = transform;
-			b.AddComponent("GUITexture");
-			b.guiTexture.texture = sels[0];
-			float ce = 94 * scaler;
-			Rect cf = b.guiTexture.pixelInset;
-			cf.width = ce;
-			b.guiTexture.pixelInset = cf;
+			GameObject ammoSlot = new GameObject("ammoSlot" + a);
+			ammoSlot.transform.parent = transform;
+			ammoSlot.AddComponent("GUITexture");
+			ammoSlot.guiTexture.texture = sels[0];
+			inset = ammoSlot.guiTexture.pixelInset;
+			inset.width = 94 * scaler;
+			ammoSlot.guiTexture.pixelInset = inset;
 
-			float cg = 32 * scaler;
-			Rect ch = b.guiTexture.pixelInset;
-			ch.height = cg;
-			b.guiTexture.pixelInset = ch;
+			inset = ammoSlot.guiTexture.pixelInset;
+			inset.height = 32 * scaler;
+			ammoSlot.guiTexture.pixelInset = inset;
 
-			GameObject x = new GameObject("damageSlot" + a);
-			x.transform.parent = transform;
-			x.AddComponent("GUITexture");
-			x.guiTexture.texture = sels[0];
-			float ci = 94 * scaler;
-			Rect dj = x.guiTexture.pixelInset;
-			dj.width = ci;
-			x.guiTexture.pixelInset = dj;
+			GameObject damageSlot = new GameObject("damageSlot" + a);
+			damageSlot.transform.parent = transform;
+			damageSlot.AddComponent("GUITexture");
+			damageSlot.guiTexture.texture = sels[0];
+			inset = damageSlot.guiTexture.pixelInset;
+			inset.width = 94 * scaler;
+			damageSlot.guiTexture.pixelInset = inset;
 
-			float dh = 32 * scaler;
-			Rect di = x.guiTexture.pixelInset;
-			di.height = dh;
-			x.guiTexture.pixelInset = di;
+			inset = damageSlot.guiTexture.pixelInset;
+			inset.height = 32 * scaler;
+			damageSlot.guiTexture.pixelInset = inset;
 		}
 
 		ammoVals = getVals(ammo);
@@ -227,17 +213,16 @@ public class shopScript : MonoBehaviour
 		else
 			layoutPowerups();
 
-		float ffx = -items[0].width * scaler;
-		float ffy = shopPos + 352 * scaler;
+		float tabX = -items[0].width * scaler;
+		float tabY = shopPos + 352 * scaler;
 
-		int a = tabs.Length;
-		for (int b = 0; b < a; b++) {
+		for (int b = 0; b < tabs.Length; b++) {
 			Texture tex = tabs[b];
 
 			if (b == tabs.Length - 1)
-				ffx = Screen.width - tex.width * scaler * 2 - 9 * scaler;
+				tabX = Screen.width - tex.width * scaler * 2 - 9 * scaler;
 
-			if (GUI.Button(new Rect(ffx + tex.width * scaler, ffy - tex.height * scaler, tex.width * scaler, tex.height * scaler), tex, customGuiStyle)) {
+			if (GUI.Button(new Rect(tabX + tex.width * scaler, tabY - tex.height * scaler, tex.width * scaler, tex.height * scaler), tex, customGuiStyle)) {
 
 				if (b != tabs.Length - 1) {
 					tab = b;
@@ -251,7 +236,7 @@ public class shopScript : MonoBehaviour
 					highScores.SendMessage("showAch");
 				}
 			}
-			ffx += tex.width * scaler + gap * 3 * scaler;
+			tabX += tex.width * scaler + gap * 3 * scaler;
 		}
 	}
 
@@ -277,54 +262,50 @@ public class shopScript : MonoBehaviour
 		GameObject ammos;
 		GameObject damages;
 
-		float gg = (158 + gap) * scaler;
-		float hh = guiTexture.pixelInset.y + 248 * scaler;
+		float slotX = (158 + gap) * scaler;
+		float slotY = guiTexture.pixelInset.y + 248 * scaler;
 
 		credits.guiText.text = creds.ToString();
 		PlayerPrefs.SetInt("dits", creds);
 
 		if (tab == 0) {
 			for (int a = 0; a < 6; a++) {
-				Texture itt = items[a];
+				Texture item = items[a];
 
 				ammos = GameObject.Find("ammoSlot" + a);
-				float bb = gg;
-				Rect cc = ammos.guiTexture.pixelInset;
-				cc.x = bb;
+				Rect inset = ammos.guiTexture.pixelInset;
+				inset.x = slotX;
 
-				ammos.guiTexture.pixelInset = cc;
+				ammos.guiTexture.pixelInset = inset;
 
-				float dd = hh;
-				Rect ee = ammos.guiTexture.pixelInset;
-				ee.y = dd;
+				inset = ammos.guiTexture.pixelInset;
+				inset.y = slotY;
 
-				ammos.guiTexture.pixelInset = ee;
+				ammos.guiTexture.pixelInset = inset;
 
 				ammos.guiTexture.texture = sels[(int)ammoVals[a]];
 				setAlpha(ammos, shopOpen);
 
 				damages = GameObject.Find("damageSlot" + a);
 
-				float ff = gg;
-				Rect fg = damages.guiTexture.pixelInset;
-				fg.x = ff;
-				damages.guiTexture.pixelInset = fg;
+				inset = damages.guiTexture.pixelInset;
+				inset.x = slotX;
+				damages.guiTexture.pixelInset = inset;
 
-				float fh = hh - 38 * scaler;
-				Rect ii = damages.guiTexture.pixelInset;
-				ii.y = fh;
-				damages.guiTexture.pixelInset = ii;
+				inset = damages.guiTexture.pixelInset;
+				inset.y = slotY - 38 * scaler;
+				damages.guiTexture.pixelInset = inset;
 
 				damages.guiTexture.texture = sels[(int)dmgVals[a]];
 
 				setAlpha(damages, shopOpen);
-				gg += (itt.width + gap) * scaler;
+				slotX += (item.width + gap) * scaler;
 			}
 		}
 
 		if (tab == 1) {
 			for (int b = 0; b < 6; b++) {
-				Texture itt = items[b];
+				Texture item = items[b];
 
 				ammos = GameObject.Find("ammoSlot" + b);
 				setAlpha(ammos, false);
@@ -332,15 +313,13 @@ public class shopScript : MonoBehaviour
 				if (b < 3) {
 					damages = GameObject.Find("damageSlot" + b);
 
-					float jj = gg;
-					Rect kk = damages.guiTexture.pixelInset;
-					kk.x = jj;
-					damages.guiTexture.pixelInset = kk;
+					Rect inset = damages.guiTexture.pixelInset;
+					inset.x = slotX;
+					damages.guiTexture.pixelInset = inset;
 
-					float ll = hh - 38 * scaler;
-					Rect mm = damages.guiTexture.pixelInset;
-					mm.y = ll;
-					damages.guiTexture.pixelInset = mm;
+					inset = damages.guiTexture.pixelInset;
+					inset.y = slotY - 38 * scaler;
+					damages.guiTexture.pixelInset = inset;
 
 					damages.guiTexture.texture = sels[(int)pupVals[b]];
 					setAlpha(damages, shopOpen);
@@ -348,7 +327,7 @@ public class shopScript : MonoBehaviour
 					damages = GameObject.Find("damageSlot" + b);
 					setAlpha(damages, false);
 				}
-				gg += (itt.width + gap) * scaler;
+				slotX += (item.width + gap) * scaler;
 			}
 		}
 		saveVals();
@@ -356,44 +335,39 @@ public class shopScript : MonoBehaviour
 
 	public void setAlpha(GameObject go, bool opt) {
 		if (opt) {
-			int chh = 255;
-			Color ihh = go.guiTexture.color;
-			ihh.a = chh;
-			go.guiTexture.color = ihh;
+			Color color = go.guiTexture.color;
+			color.a = 255;
+			go.guiTexture.color = color;
 
 		} else {
-			int jhh = 0;
-			Color khh = go.guiTexture.color;
-			khh.a = jhh;
-			go.guiTexture.color = khh;
+			Color color = go.guiTexture.color;
+			color.a = 0;
+			go.guiTexture.color = color;
 		}
 	}
 
 	public void textAlpha(GameObject go, bool opt) {
 		if (opt) {
-			int lhh = 255;
-			Color mhh = go.guiText.color;
-			mhh.a = lhh;
-			go.guiText.color = mhh;
+			Color color = go.guiText.color;
+			color.a = 255;
+			go.guiText.color = color;
 
 		} else {
-			int nhh = 0;
-			Color ohh = go.guiText.color;
-			ohh.a = nhh;
-			go.guiText.color = ohh;
+			Color color = go.guiText.color;
+			color.a = 0;
+			go.guiText.color = color;
 		}
 	}
 
 	public Array getVals(string lst) {
-		string[] v;
-		v = lst.Split(","[0]);
-		Array tmp = new Array();
+		string[] v = lst.Split(","[0]);
+		Array vals = new Array();
 
 		foreach (string va in v) {
-			tmp.Push(UnityBuiltins.parseInt(va));
+			vals.Push(UnityBuiltins.parseInt(va));
 		}
 
-		return tmp;
+		return vals;
 	}
 
 	public void saveVals() {
@@ -434,10 +408,10 @@ public class shopScript : MonoBehaviour
 		float posy = shopPos + 352 * scaler + 20 * scaler;
 
 		for (int a = 0; a < 3; a++) {
-			Texture itt = pups[a];
+			Texture item = pups[a];
 			if (selectedPup == a)
-				itt = pups[a + 3];
-			if (GUI.Button(new Rect(posx, posy, itt.width * scaler, itt.height * scaler), itt, customGuiStyle)) {
+				item = pups[a + 3];
+			if (GUI.Button(new Rect(posx, posy, item.width * scaler, item.height * scaler), item, customGuiStyle)) {
 
 				if (a < 3) {
 					selectedPup = a;
@@ -445,17 +419,16 @@ public class shopScript : MonoBehaviour
 				}
 				audio.PlayOneShot(sounds[2]);
 			}
-			posx += itt.width * scaler + gap * scaler;
+			posx += item.width * scaler + gap * scaler;
 		}
 
 		posy = shopPos + 352 * scaler + 30 * scaler;
 
 		if (selectedItem && creds >= cost) {
 
-			int val = 0;
 			float posx2 = Screen.width / 2 - increase.width * scaler / 2;
 
-			val = (int)pupVals[selectedPup];
+			int val = (int)pupVals[selectedPup];
 
 			if (val < 5) {
 				if (GUI.Button(new Rect(posx2, posy + 350 * scaler, increase.width * scaler, increase.height * scaler), increase, customGuiStyle)) {
@@ -463,10 +436,10 @@ public class shopScript : MonoBehaviour
 
 					highScores.SendMessage("unlockAch", "YOUR_POWERUP_ACHIEVEMENT_ID");
 
-					int ic = (int)pupVals[selectedPup];
-					ic++;
+					int level = (int)pupVals[selectedPup];
+					level++;
 
-					pupVals[selectedPup] = ic;
+					pupVals[selectedPup] = level;
 					creds -= cost;
 
 					updateSels();
@@ -481,10 +454,10 @@ public class shopScript : MonoBehaviour
 		float posy = shopPos + 352 * scaler + 20 * scaler;
 
 		for (int a = 0; a < 6; a++) {
-			Texture itt = items[a];
+			Texture item = items[a];
 			if (selectedWep == a)
-				itt = selected[a];
-			if (GUI.Button(new Rect(posx, posy, itt.width * scaler, itt.height * scaler), itt, customGuiStyle)) {
+				item = selected[a];
+			if (GUI.Button(new Rect(posx, posy, item.width * scaler, item.height * scaler), item, customGuiStyle)) {
 
 				if (a < 6) {
 					selectedWep = a;
@@ -492,7 +465,7 @@ public class shopScript : MonoBehaviour
 				}
 				audio.PlayOneShot(sounds[2]);
 			}
-			posx += itt.width * scaler + gap * scaler;
+			posx += item.width * scaler + gap * scaler;
 		}
 
 		posy = shopPos + 352 * scaler + 30 * scaler;
@@ -528,17 +501,17 @@ public class shopScript : MonoBehaviour
 
 						highScores.SendMessage("unlockAch", "YOUR_AMMO_ACHIEVEMENT_ID");
 
-						int ic = (int)ammoVals[selectedWep];
-						ic++;
+						int level = (int)ammoVals[selectedWep];
+						level++;
 
-						ammoVals[selectedWep] = ic;
+						ammoVals[selectedWep] = level;
 						creds -= cost;
 					} else {
 						audio.PlayOneShot(sounds[1]);
-						int ff = (int)dmgVals[selectedWep];
-						ff++;
+						int level = (int)dmgVals[selectedWep];
+						level++;
 
-						dmgVals[selectedWep] = ff;
+						dmgVals[selectedWep] = level;
 						creds -= cost;
 					}
 
