@@ -7,43 +7,32 @@ public class bloodScript : MonoBehaviour{
 	private float min;
 
 	public virtual void Start () { 
-		GUITexture bl = this.guiTexture;
-		Color bco = bl.color;
-		float bbb = 0;
-		bco.a = bbb;
-		bl.color = bco;
-		GameObject p;
-		p = GameObject.FindWithTag("Player");
+		Color color = this.guiTexture.color;
+		color.a = 0;
+		this.guiTexture.color = color;
+		GameObject p = GameObject.FindWithTag("Player");
 		player = (playerScript) p.GetComponent(typeof(playerScript));
 	}
 	
 	public virtual void Update () {
-		float am;
-		Color col;
-		float ax;
-		Color cox;
-		float by;
-		Color ne;
+		Color color;
 		if (dead) {
 			if (this.guiTexture.color.a < 0.3f) {
-				am = this.guiTexture.color.a + 0.5f * Time.deltaTime;
-				col = this.guiTexture.color;
-				col.a = am;
-				this.guiTexture.color = col;
+				color = this.guiTexture.color;
+				color.a = this.guiTexture.color.a + 0.5f * Time.deltaTime;
+				this.guiTexture.color = color;
 			}
 		} else {
 			if (this.guiTexture.color.a > min) {
-				ax = this.guiTexture.color.a -  0.4f * Time.deltaTime;
-				cox = this.guiTexture.color;
-				cox.a = ax;
-				this.guiTexture.color = cox;
+				color = this.guiTexture.color;
+				color.a = this.guiTexture.color.a -  0.4f * Time.deltaTime;
+				this.guiTexture.color = color;
 			}
 			if (player.life < 25) {
 				min = 0.26f - player.life * 0.01f;
-				by = Mathf.Clamp(this.guiTexture.color.a, min, 1);
-				ne = this.guiTexture.color;
-				ne.a = by;
-				this.guiTexture.color = ne;
+				color = this.guiTexture.color;
+				color.a = Mathf.Clamp(this.guiTexture.color.a, min, 1);
+				this.guiTexture.color = color;
 			} else {
 				min = 0f;
 			}
@@ -52,14 +41,9 @@ public class bloodScript : MonoBehaviour{
 	}
 
 	public virtual void isHit(){
-		float n = 0.4f;
-		Color bl = this.guiTexture.color;
-		bl.a = n;
-		this.guiTexture.color = bl;
-		float f = n;
-		Color co = this.guiTexture.color;
-		co.a = f;
-		this.guiTexture.color = co;
+		Color color = this.guiTexture.color;
+		color.a = 0.4f;
+		this.guiTexture.color = color;
 	}
 
 	public virtual void isDead() {
