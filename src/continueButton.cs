@@ -65,11 +65,11 @@ public class continueButton : MonoBehaviour {
 	public string setScore(int sc){
 		string score = sc.ToString();
 		if(score.Length<7){
-			var temp="";
+			var zeros="";
 			for(int x=score.Length;x<6;x++){
-				temp+="0";
+				zeros+="0";
 			}
-			score=temp+score;
+			score=zeros+score;
 		}
 		return score;
 	}

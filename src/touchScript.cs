@@ -71,10 +71,10 @@ public class touchScript : MonoBehaviour
 			return;
 		
 		// setup scripts
-		GameObject defsGo = (GameObject) GameObject.FindWithTag("setup");
+		GameObject defsGo = GameObject.FindWithTag("setup");
 		defs = (setupScript) defsGo.GetComponent(typeof(setupScript));
 		
-		GameObject playerGo = (GameObject) GameObject.FindWithTag("Player");
+		GameObject playerGo = GameObject.FindWithTag("Player");
 		player = (playerScript) playerGo.GetComponent(typeof(playerScript));
 		
 		motor = (CharacterMotor) GetComponent(typeof(CharacterMotor));
@@ -220,22 +220,22 @@ public class touchScript : MonoBehaviour
 		// ---------------- controls movement
 		
 		// camera mouse sim
-		var witdth = Screen.width;
+		var width = Screen.width;
 		var height = Screen.height;
-		witdth = (int)(witdth / scaler); 
+		width = (int)(width / scaler); 
 		height = (int)(height / scaler);
 		
 		height = (int)(height * .65F);
 		
-		if(witdth < 1024)
+		if(width < 1024)
 		{
-			witdth = (int)(witdth * .8F);
+			width = (int)(width * .8F);
 			height = (int)(height * .8F);
 		}
 		
 		
 		var dragBase = 135 - drag;
-		rotationX += (rightFingerInput.x/scaler) * (witdth / dragBase);
+		rotationX += (rightFingerInput.x/scaler) * (width / dragBase);
 		rotationY += (rightFingerInput.y/scaler) * (height / dragBase);
 		rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 		

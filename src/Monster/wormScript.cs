@@ -64,8 +64,8 @@ public class wormScript : MonoBehaviour
 		playerSc = ((playerScript)playerGo.GetComponent(typeof(playerScript)));
 		jaw = Monster.getBone(skinClone, "upjaw");
 		Invoke("endShot", 4);
-		GameObject health = GameObject.Find("blife");
-		this.health = ((GUIText)health.GetComponent(typeof(GUIText)));
+		GameObject healthGo = GameObject.Find("blife");
+		this.health = ((GUIText)healthGo.GetComponent(typeof(GUIText)));
 		this.health.text = "100%";
 		GameObject setup = GameObject.FindWithTag("setup");
 		Monster.defs = ((setupScript)setup.GetComponent(typeof(setupScript)));
@@ -316,8 +316,7 @@ public class wormScript : MonoBehaviour
 		shotPos.y = transformer.transform.position.y - 0.5f;
 		transformer.transform.position = shotPos;
 		spewClone = ((GameObject)UnityEngine.Object.Instantiate(spew, transformer.transform.position, transformer.transform.rotation));
-		rockShotScript spewSc = null;
-		spewSc = ((rockShotScript)spewClone.GetComponent(typeof(rockShotScript)));
+		rockShotScript spewSc = ((rockShotScript)spewClone.GetComponent(typeof(rockShotScript)));
 		spewSc.shooter = gameObject;
 		spewSc.damage = damage;
 		Invoke("endMouth", 0.6f);
@@ -392,8 +391,8 @@ public class wormScript : MonoBehaviour
 				return;
 			object source = opts[0];
 			if (!(source is GameObject))
-				source = (RuntimeServices.Coerce(source, typeof(GameObject)));
-			GameObject gameObject = ((GameObject)source);
+				source = RuntimeServices.Coerce(source, typeof(GameObject));
+			GameObject attacker = ((GameObject)source);
 			int damageToDeal = RuntimeServices.UnboxInt32(opts[1]);
 			life -= damageToDeal;
 			if (life > 0 && stage == 0 && !spitting)
@@ -411,11 +410,11 @@ public class wormScript : MonoBehaviour
 					return;
 				}
 			}
-			float gimpLife = life * 0.25f;
-			gimpLife = Mathf.Floor(gimpLife);
-			if (!(gimpLife >= 0))
-				gimpLife = 0;
-			health.text = RuntimeServices.op_Addition(gimpLife, "%");
+			float shownLife = life * 0.25f;
+			shownLife = Mathf.Floor(shownLife);
+			if (!(shownLife >= 0))
+				shownLife = 0;
+			health.text = RuntimeServices.op_Addition(shownLife, "%");
 			StartCoroutine_Auto(flash());
 			if (life <= 0)
 			{
@@ -458,8 +457,7 @@ public class wormScript : MonoBehaviour
 	public virtual IEnumerator spawnBeetles()
 	{
 		removeBeetles();
-		int i = 1;
-		for (i = 1; i < 11; i++)
+		for (int i = 1; i < 11; i++)
 		{
 			transformer.transform.position = transform.position;
 			transformer.transform.LookAt(playerGo.transform);

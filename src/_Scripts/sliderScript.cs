@@ -62,11 +62,11 @@ public class sliderScript : MonoBehaviour
 				PlayerPrefs.SetFloat("touch", touchSc.drag);
 				print(touchSc.drag);
 
-				float hh2 = 32 * scaler;
-				float posx = rect.x - hh2 + xa;
-				Rect asg = buttonT.pixelInset;
-				asg.x = posx;
-				buttonT.pixelInset = asg;
+				float halfKnob = 32 * scaler;
+				float posx = rect.x - halfKnob + xa;
+				Rect inset = buttonT.pixelInset;
+				inset.x = posx;
+				buttonT.pixelInset = inset;
 
 			}
 
@@ -79,10 +79,10 @@ public class sliderScript : MonoBehaviour
 		rect = sliderT.guiTexture.GetScreenRect();
 		float drag = PlayerPrefs.GetFloat("touch", touchSc.defDrag);
 		drag = drag * 2 * scaler;
-		float hh2 = 32 * scaler;
-		float posx = rect.x - hh2 + drag;
-		Rect asg = buttonT.pixelInset;
-		asg.x = posx;
-		buttonT.pixelInset = asg;
+		float halfKnob = 32 * scaler;
+		float posx = rect.x - halfKnob + drag;
+		Rect inset = buttonT.pixelInset;
+		inset.x = posx;
+		buttonT.pixelInset = inset;
 	}
 }

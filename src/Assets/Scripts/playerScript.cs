@@ -177,8 +177,8 @@ public partial class playerScript : MonoBehaviour
 	
 	public virtual void sights (bool opt)
 	{
-		((Behaviour)(crossHair[0].guiTexture)).enabled = opt;
-		((Behaviour)(crossHair[1].guiTexture)).enabled = opt;
+		crossHair[0].guiTexture.enabled = opt;
+		crossHair[1].guiTexture.enabled = opt;
 	}
 	
 	public virtual void showPlayer ()
@@ -287,7 +287,7 @@ public partial class playerScript : MonoBehaviour
 		RaycastHit hit = new RaycastHit();
 		if (Physics.Raycast(transform.position, new Vector3(0, -1, 0), out hit, 1))
 		{
-			if (((UnityEngine.Object)hit.transform).name == "part1:sndProxy")
+			if (hit.transform.name == "part1:sndProxy")
 				hard = false;
 		}
 		if (stepTime > interval)
@@ -385,11 +385,11 @@ public partial class playerScript : MonoBehaviour
 		if (shield || setupScript.gameState != "playGame")
 			return;
 		GameObject monster = (GameObject)opts[0];
-		int damage_0 = RuntimeServices.UnboxInt32(opts[1]);
+		int hitDamage = RuntimeServices.UnboxInt32(opts[1]);
 		blood.SendMessage("isHit");
 		int soundNum = UnityEngine.Random.Range(0, 2);
 		audio.PlayOneShot(playerSounds[soundNum]);
-		life = life - damage_0;
+		life = life - hitDamage;
 		updateLife();
 	}
 	

@@ -93,9 +93,8 @@ public class boarScript : MonoBehaviour {
 			float maxHeight = terrHeight.point.y;
 			this.rigidbody.AddForce(Vector3.down * 300);
 			transformer.transform.position = targ.transform.position;
-			float newH = maxHeight;
 			Vector3 tarTrans = transformer.transform.position;
-			tarTrans.y = newH;
+			tarTrans.y = maxHeight;
 			transformer.transform.position = tarTrans;
 			
 			if (goring) {
@@ -166,10 +165,8 @@ public class boarScript : MonoBehaviour {
 
    	public virtual void runSound() {
 		audio.PlayOneShot(sounds[4]);
-		GameObject ds;
-		float t = 3;
-		ds = (GameObject)Instantiate(dust, this.transform.position, this.skinClone.transform.rotation);
-		Destroy(ds, t);
+		GameObject dustClone = (GameObject)Instantiate(dust, this.transform.position, this.skinClone.transform.rotation);
+		Destroy(dustClone, 3);
 		runSnd = false;
    	}
 
@@ -238,9 +235,9 @@ public class boarScript : MonoBehaviour {
 				this.gore();
 				if (collision.gameObject.tag == "Player") {
 					UnityScript.Lang.Array op2 = new UnityScript.Lang.Array();
-					int però = 4;
+					int slapDamage = 4;
 					op2.push(this.skinClone.transform.forward);
-					op2.push(però);
+					op2.push(slapDamage);
 					playerGo.SendMessage("slapped", op2);
 				}
 				collision.gameObject.SendMessage("hit", op);

@@ -171,14 +171,14 @@ public class creeperScript : MonoBehaviour
 		skinClone.name = "Creeper" + startPos;
 		playerGo = GameObject.FindWithTag("Player");
 		googlePlay = GameObject.Find("googlePlay");
-		GameObject tempDef = GameObject.FindWithTag("setup");
-		Monster.defs = ((setupScript)(tempDef.GetComponent(typeof(setupScript))));
+		GameObject setupGo = GameObject.FindWithTag("setup");
+		Monster.defs = ((setupScript)(setupGo.GetComponent(typeof(setupScript))));
         Monster.registerMonster("creeper", startPos);
 		Component[] componentsT = skinClone.GetComponentsInChildren(typeof(Transform));
 		gunBone = ((Transform)componentsT[16]);
 		audioP = ((AudioSource)gameObject.GetComponent(typeof(AudioSource)));
-		GameObject tempBossP = GameObject.Find("part1:bossProxy");
-		bossProxy = ((Collider)tempBossP.GetComponent(typeof(Collider)));
+		GameObject bossProxyGo = GameObject.Find("part1:bossProxy");
+		bossProxy = ((Collider)bossProxyGo.GetComponent(typeof(Collider)));
 		Physics.IgnoreCollision(collider, Monster.defs.cpuProxy.collider);
 	}
 	
@@ -264,7 +264,7 @@ public class creeperScript : MonoBehaviour
             {
                 floorCounter++;
 			}
-			bool temp = onFloor;
+			bool wasOnFloor = onFloor;
 			if (checkOnFloor("part1:scape") == 1)
 			{
 				onFloor = true;
@@ -274,7 +274,7 @@ public class creeperScript : MonoBehaviour
 			{
 				onFloor = false;
 			}
-			if (temp != onFloor)
+			if (wasOnFloor != onFloor)
 			{
 				skinClone.animation.Play("creeperJump");
 				hasShot = true;
@@ -368,7 +368,7 @@ public class creeperScript : MonoBehaviour
 				{
 					rigidbody.velocity = new Vector3(0, 0, 0);
 				}
-				rigidbody.AddForce(new Vector3(Vector3.down.x, Vector3.down.y, Vector3.down.z) * 100);
+				rigidbody.AddForce(Vector3.down * 100);
 			}
 			if (slapping)
 			{
@@ -394,13 +394,13 @@ public class creeperScript : MonoBehaviour
 			}
 			if (!(transform.position.y >= targetHeight))
 			{
-				rigidbody.AddForce(new Vector3(Vector3.up.x, Vector3.up.y, Vector3.up.z) * (jump * 2 * 35));
+				rigidbody.AddForce(Vector3.up * (jump * 2 * 35));
 				rigidbody.AddForce(fwd * (jump * 2 * 20));
 			}
 		}
 		else
 		{
-			rigidbody.AddForce(new Vector3(Vector3.down.x, Vector3.down.y, Vector3.down.z) * 250);
+			rigidbody.AddForce(Vector3.down * 250);
 		}
 	}
 	
@@ -421,8 +421,7 @@ public class creeperScript : MonoBehaviour
 		transformer.transform.LookAt(targ.transform.position);
 		transformer.transform.forward = -transformer.transform.forward;
 		spewClone = ((GameObject)Instantiate(spew, gunBone.position, transformer.transform.rotation));
-		rockShotScript spewSc = null;
-		spewSc = ((rockShotScript)(spewClone.GetComponent(typeof(rockShotScript))));
+		rockShotScript spewSc = ((rockShotScript)(spewClone.GetComponent(typeof(rockShotScript))));
 		spewSc.shooter = gameObject;
 		spewSc.damage = damage;
 	}
@@ -553,7 +552,7 @@ public class creeperScript : MonoBehaviour
 		{
 			breakAway = true;
 		}
-		if (distPlayer < findDist && playerTag != false)
+		if (distPlayer < findDist && playerTag)
 		{
 			return playerGo;
 		}
@@ -577,12 +576,12 @@ public class creeperScript : MonoBehaviour
 		{
 			return;
 		}
-		object TEMP_3 = opts[0];
-        if (!(TEMP_3 is GameObject))
+		object sender = opts[0];
+        if (!(sender is GameObject))
         {
-            TEMP_3 = Boo.Lang.Runtime.RuntimeServices.Coerce(TEMP_3, typeof(GameObject));
+            sender = Boo.Lang.Runtime.RuntimeServices.Coerce(sender, typeof(GameObject));
         }
-		GameObject aggress = ((GameObject)(TEMP_3));
+		GameObject aggress = ((GameObject)(sender));
 		int damage = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(opts[1]);
 		AudioSource.PlayClipAtPoint(screech, transform.position);
 		targ = aggress;
