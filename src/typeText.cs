@@ -15,7 +15,7 @@ public class typeText : MonoBehaviour
 	)
 	{
 		// setup scripts
-		GameObject defsGo = (GameObject) GameObject.FindWithTag("setup");
+		GameObject defsGo = GameObject.FindWithTag("setup");
 		defs = (setupScript) defsGo.GetComponent(typeof(setupScript));
 		
 		GUIText text = (GUIText) gameObject.GetComponent(typeof(GUIText));

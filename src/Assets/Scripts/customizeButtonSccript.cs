@@ -6,7 +6,7 @@ public class customizeButtonSccript : MonoBehaviour
 {
 	public GameObject shop;
 	
-	private new Rect rect;
+	private Rect rect;
 
     public virtual void Start()
     {

@@ -139,9 +139,8 @@ public class introScript : MonoBehaviour
 		}
 		if (fin)
 		{
-			int dif = 10;
 			Vector3 v = fadeGo.transform.position;
-			v.z = dif;
+			v.z = 10;
 			fadeGo.transform.position = v;
 			fadeGo.SendMessage("fadeOut", 0.8f);
 			((AudioSource)(musicPlayer.GetComponent(typeof(AudioSource)))).volume = ((AudioSource)(musicPlayer.GetComponent(typeof(AudioSource)))).volume - 0.4f * Time.deltaTime;
@@ -157,9 +156,8 @@ public class introScript : MonoBehaviour
 			{
 				cam.animation.Rewind("introPass");
 				cam.animation.Play("introPass");
-				float alphaValue = 0.5f;
 				Color c = fadeGo.guiTexture.color;
-				c.a = alphaValue;
+				c.a = 0.5f;
 				fadeGo.guiTexture.color = c;
 				fading = true;
 				mons++;

@@ -42,8 +42,7 @@ public class monster
 	
 	public virtual void showFlash (GameObject go, int lay, UnityScript.Lang.Array mats, bool opt)
 	{
-		UnityScript.Lang.Array localMats = new UnityScript.Lang.Array();
-		localMats = ((UnityScript.Lang.Array)(System.Array)(((SkinnedMeshRenderer)(go.GetComponentInChildren(typeof(SkinnedMeshRenderer))))).materials);
+		UnityScript.Lang.Array localMats = ((SkinnedMeshRenderer)(go.GetComponentInChildren(typeof(SkinnedMeshRenderer)))).materials;
 		if (opt)
 			localMats[lay] = mats[1];
 		else

@@ -35,7 +35,7 @@ public class musicMenuButton : MonoBehaviour
 			musicPlaying = true;
 		else
 			musicPlaying = false;
-		rect = ((GUIElement)guiTexture).GetScreenRect();
+		rect = guiTexture.GetScreenRect();
 		Invoke("toggleButton", 0.5f);
 	}
 	
@@ -47,8 +47,7 @@ public class musicMenuButton : MonoBehaviour
 	public virtual void Update ()
 	{
 		int m = 0;
-		string buttonType = type;
-		if (buttonType == "menu")
+		if (type == "menu")
 		{
 			if (Input.GetMouseButtonDown(0) && rect.Contains(Input.mousePosition))
 			{
@@ -63,7 +62,7 @@ public class musicMenuButton : MonoBehaviour
 		}
 		else
 		{
-			if (buttonType == "game")
+			if (type == "game")
 			{
 				if (setupScript.isPaused && Input.GetMouseButtonDown(0) && rect.Contains(Input.mousePosition))
 				{
@@ -86,6 +85,6 @@ public class musicMenuButton : MonoBehaviour
 			guiTexture.texture = over;
 		else
 			guiTexture.texture = norm;
-		((Behaviour)(musicPlayer.audio)).enabled = musicPlaying;
+		musicPlayer.audio.enabled = musicPlaying;
 	}
 }

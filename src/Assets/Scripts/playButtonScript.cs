@@ -40,8 +40,7 @@ public class playButtonScript : MonoBehaviour
 	
 	public virtual IEnumerator OnMouseUp ()
 	{
-		string buttonType = btype;
-		if (buttonType == "play")
+		if (btype == "play")
 		{
 			introScript.fin = true;
 			shop.SendMessage("showShop", false);
@@ -52,11 +51,11 @@ public class playButtonScript : MonoBehaviour
 		}
 		else
 		{
-			if (buttonType == "quit")
+			if (btype == "quit")
 			{
 				Application.Quit();
 			}
-			else if (buttonType == "multi")
+			else if (btype == "multi")
 			{
 				print("multi pressed");
 			}

@@ -25,7 +25,7 @@ public class EscScript : MonoBehaviour {
 		bestText.text = "BEST:" + score;
 		if (setupScript.playMode == "mobile") {
 			GUIText guiT = (GUIText) this.gameObject.GetComponent(typeof(GUIText));
-			(guiT as GUIText).text = "Touch pause for options";
+			guiT.text = "Touch pause for options";
 		}
 	}
 

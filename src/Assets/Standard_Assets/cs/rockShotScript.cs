@@ -30,18 +30,15 @@ public class rockShotScript : MonoBehaviour {
 
 	public void OnCollisionEnter (Collision collision) {
 		if (shooter == null) return;
-		Vector3 hitLoc;
 		if (collision.gameObject.tag == "Player" && !hitPlayer){
 			hitPlayer = true;
 			var args = new UnityScript.Lang.Array();
 			args.push(gameObject);
 			args.push(damage);
 			collision.gameObject.SendMessage("hit", args);
-			hitLoc = collision.gameObject.transform.position;
 		} else {
 			AudioSource.PlayClipAtPoint(hitSound, transform.position);
 			dustClone = Instantiate (dust, transform.position, transform.rotation) as GameObject;
-			hitLoc = transform.position;
 		}
 		Destroy (gameObject, life);
 		

@@ -207,7 +207,7 @@ public class bossScript : UnityEngine.MonoBehaviour
 			}
 			if (this.climbing)
 			{
-				this.rigidbody.velocity = forward * ((float)speed);
+				this.rigidbody.velocity = forward * speed;
 			}
 			else
 			{
@@ -215,13 +215,13 @@ public class bossScript : UnityEngine.MonoBehaviour
 				{
 					distance = 5f;
 				}
-				this.rigidbody.velocity = (forward + new UnityEngine.Vector3(0f, -distance * 0.25f, 0f)) * ((float)speed);
+				this.rigidbody.velocity = (forward + new UnityEngine.Vector3(0f, -distance * 0.25f, 0f)) * speed;
 			}
 			this.skinClone.transform.position = UnityEngine.Vector3.Lerp(this.transform.position, this.skinClone.transform.position, UnityEngine.Time.deltaTime * 0.75f);
 			this.hitClone.transform.position = this.headBone.position;
 			this.hitClone.transform.Translate(0f, -0.5f, 0.5f);
 			this.skinClone.transform.Translate(0f, -2f, 0f);
-			this.skinClone.animation["spiderWalk"].speed = ((float)speed) * 0.2f;
+			this.skinClone.animation["spiderWalk"].speed = speed * 0.2f;
 			this.targetDist = UnityEngine.Vector3.Distance(this.targ.transform.position, this.transform.position);
 			if (!this.slapping)
 			{
@@ -262,7 +262,7 @@ public class bossScript : UnityEngine.MonoBehaviour
 		int dmg = RuntimeServices.UnboxInt32(opts[1]);
 		this.targ = attacker;
 		this.life -= dmg;
-		float percent = ((float)this.life) * 100f / ((float)this.maxLife);
+		float percent = this.life * 100f / this.maxLife;
 		percent = UnityEngine.Mathf.Floor(percent);
 		if (percent < 0f)
 		{
@@ -306,12 +306,11 @@ public class bossScript : UnityEngine.MonoBehaviour
 		this.skinClone.animation.CrossFade("spiderShoot", 0.1f);
 		yield return new UnityEngine.WaitForSeconds(0.25f);
 		this.transformer.transform.position = this.transform.position;
-		this.transformer.transform.Translate(0f, (float)6, 0f);
+		this.transformer.transform.Translate(0f, 6, 0f);
 		this.transformer.transform.LookAt(this.targ.transform);
 		this.transformer.transform.forward = -this.transformer.transform.forward;
 		this.spewClone = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.spew, this.transformer.transform.position, this.transformer.transform.rotation));
-		rockShotScript spewSc = (rockShotScript)null;
-		spewSc = ((rockShotScript)this.spewClone.GetComponent(typeof(rockShotScript)));
+		rockShotScript spewSc = ((rockShotScript)this.spewClone.GetComponent(typeof(rockShotScript)));
 		spewSc.shooter = this.gameObject;
 		spewSc.damage = this.damage;
 		this.Invoke("endShot", 1.2f);
@@ -347,7 +346,7 @@ public class bossScript : UnityEngine.MonoBehaviour
 	{
 		this.shooting = false;
 		int seconds = UnityEngine.Random.Range(2, 4);
-		this.Invoke("canShoot", (float)seconds);
+		this.Invoke("canShoot", seconds);
 	}
 
 	public virtual void canShoot()

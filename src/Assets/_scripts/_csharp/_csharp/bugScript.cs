@@ -107,7 +107,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 			UnityEngine.Quaternion rotation = default(UnityEngine.Quaternion);
 			int speed = 7;
 			UnityEngine.Vector3 forward = this.skinClone.transform.forward;
-			float distance = (float)(this.sight * 2);
+			float distance = this.sight * 2;
 			if (this.targ != null)
 			{
 				distance = UnityEngine.Vector3.Distance(this.targ.transform.position, this.transform.position);
@@ -115,10 +115,10 @@ public class bugScript : UnityEngine.MonoBehaviour
 			UnityEngine.RaycastHit groundHit = default(UnityEngine.RaycastHit);
 			if (!this.attacking)
 			{
-				UnityEngine.Physics.Raycast(this.skinClone.transform.position, new UnityEngine.Vector3(0f, (float)(-1), 0f), out groundHit, 100f);
+				UnityEngine.Physics.Raycast(this.skinClone.transform.position, new UnityEngine.Vector3(0f, -1, 0f), out groundHit, 100f);
 				this.bugHeight = groundHit.distance;
 				this.targetHeight = this.hoverHeight;
-				if (distance < ((float)this.sight))
+				if (distance < this.sight)
 				{
 					this.targetHeight = this.targ.transform.position.y - this.transform.position.y + this.hoverHeight;
 				}
@@ -132,7 +132,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 				}
 			}
 			this.skinClone.transform.position = UnityEngine.Vector3.Lerp(this.transform.position, this.skinClone.transform.position, UnityEngine.Time.deltaTime);
-			if (distance < ((float)this.sight))
+			if (distance < this.sight)
 			{
 				direction = this.targ.transform.position - this.transform.position;
 				this.skinClone.animation["bugIdle"].speed = 1.3f;
@@ -142,7 +142,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 			{
 				this.skinClone.animation["bugIdle"].speed = 1f;
 				this.transformer.transform.position = this.transform.position;
-				if (UnityEngine.Physics.Raycast(this.skinClone.transform.position, forward, (float)this.sight))
+				if (UnityEngine.Physics.Raycast(this.skinClone.transform.position, forward, this.sight))
 				{
 					this.transformer.transform.Translate(-forward * 10f);
 				}
@@ -150,7 +150,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 			}
 			if (!this.attacking)
 			{
-				if (!(distance >= ((float)this.sight) * 0.3f))
+				if (!(distance >= this.sight * 0.3f))
 				{
 					if (!this.coolOff)
 					{
@@ -173,7 +173,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Vector3 velocity = forward * ((float)speed);
+				UnityEngine.Vector3 velocity = forward * speed;
 				velocity.y = this.rigidbody.velocity.y;
 				this.rigidbody.velocity = velocity;
 			}
@@ -226,7 +226,7 @@ public class bugScript : UnityEngine.MonoBehaviour
 		this.skinClone.animation.Play("bugIdle");
 		this.coolOff = true;
 		int seconds = UnityEngine.Random.Range(2, 4);
-		this.Invoke("coolDown", (float)seconds);
+		this.Invoke("coolDown", seconds);
 	}
 
 	public virtual void coolDown()
