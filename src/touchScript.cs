@@ -63,8 +63,8 @@ public class touchScript : MonoBehaviour
 		drag = PlayerPrefs.GetFloat("touch",defDrag);
 		if( drag < 10 )
 		{
-			drag = 70.0F;
-			PlayerPrefs.SetFloat("touch",70.0F);
+			drag = defDrag;
+			PlayerPrefs.SetFloat("touch",defDrag);
 		}
 		
 		if( setupScript.playMode != "mobile" )
