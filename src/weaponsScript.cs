@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public partial class weaponsScript : MonoBehaviour
+public class weaponsScript : MonoBehaviour
 {
 	public String[] weaponNames;
 	public AudioClip[] nameSounds;

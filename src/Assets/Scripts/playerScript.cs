@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public partial class playerScript : MonoBehaviour
+public class playerScript : MonoBehaviour
 {
 	public AudioClip jumpSound;
 	

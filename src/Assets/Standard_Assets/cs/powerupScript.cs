@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class powerupScript : MonoBehaviour {
+public class powerupScript : MonoBehaviour {
 
 	public string[] pupNames;
 	public AudioClip[] nameSounds;
