@@ -46,17 +46,17 @@ public class beetleScript : MonoBehaviour {
 		if (setupScript.gameState=="waiting") {
 			removeBeetle();
 		}
-		Vector3 isUp = new Vector3(0,0,0);
-		Vector3 isFwd = skinClone.transform.forward;
-		Quaternion upq = new Quaternion();
-		isUp = this.transform.position - targ.transform.position;
-		if (isUp != new Vector3(0,0,0)) {	
-			upq = Quaternion.LookRotation(isUp);
-			skinClone.transform.rotation = Quaternion.Slerp(skinClone.transform.rotation, upq, Time.deltaTime * 3);
+		Vector3 direction = new Vector3(0,0,0);
+		Vector3 forward = skinClone.transform.forward;
+		Quaternion rotation = new Quaternion();
+		direction = this.transform.position - targ.transform.position;
+		if (direction != new Vector3(0,0,0)) {	
+			rotation = Quaternion.LookRotation(direction);
+			skinClone.transform.rotation = Quaternion.Slerp(skinClone.transform.rotation, rotation, Time.deltaTime * 3);
 		}
 		skinClone.transform.position = this.transform.position;
 		skinClone.transform.Translate(0, -0.85f, 0);		
-		rigidbody.velocity = -isFwd * spd;
+		rigidbody.velocity = -forward * spd;
 	}
 
 	public virtual void OnCollisionEnter(Collision collision) {

@@ -78,10 +78,10 @@ public class boarScript : MonoBehaviour {
 			this.transform.position = (GameObject.Find ("br1")).transform.position;
 			this.rigidbody.velocity = new Vector3(0,0,0);
 		} else {
-			Vector3 isUp = new Vector3(0,0,0);
-			Quaternion upq = new Quaternion();
+			Vector3 direction = new Vector3(0,0,0);
+			Quaternion rotation = new Quaternion();
 			int spd = 6;
-			Vector3 isFwd = skinClone.transform.forward;
+			Vector3 forward = skinClone.transform.forward;
 			float targHeight = targ.transform.position.y - this.transform.position.y;
 			float targDist = 100f;
 			if (setupScript.playMode == "mobile") {
@@ -125,15 +125,15 @@ public class boarScript : MonoBehaviour {
 					this.spotted = false;
 					this.attacking = false;
 				}
-				isUp = transformer.transform.position - this.transform.position;
-				if (isUp != new Vector3(0,0,0)) {		
-					upq = Quaternion.LookRotation(isUp);
-					skinClone.transform.rotation = Quaternion.Slerp(skinClone.transform.rotation, upq, Time.deltaTime * 1.5f);
+				direction = transformer.transform.position - this.transform.position;
+				if (direction != new Vector3(0,0,0)) {		
+					rotation = Quaternion.LookRotation(direction);
+					skinClone.transform.rotation = Quaternion.Slerp(skinClone.transform.rotation, rotation, Time.deltaTime * 1.5f);
 				}
 				skinClone.transform.position = this.transform.position;
 				skinClone.transform.Translate(0, -0.8f, 0);
 				if (!this.spotted) {
-					this.rigidbody.velocity = isFwd * spd;
+					this.rigidbody.velocity = forward * spd;
 				} else {
 					this.rigidbody.velocity = new Vector3(0,0,0);
 				}
